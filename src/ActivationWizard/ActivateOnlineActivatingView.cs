@@ -1,4 +1,3 @@
-using Garvanex.Application.VmsWizards.ActivationWizard;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Wizards.Properties;
 

@@ -6,7 +6,6 @@ using Garvanex.Controls.Layouts;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Exceptions;
 using Garvanex.Infrastructure.Extensions;
-using ManagedUtilities.Factories.Common;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;

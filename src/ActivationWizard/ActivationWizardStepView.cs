@@ -1,7 +1,6 @@
 using System.ComponentModel;
 
 using Garvanex.Controls.Controls;
-using Garvanex.Infrastructure.Globalization;
 
 
 namespace Garvanex.Wizards.ActivationWizard

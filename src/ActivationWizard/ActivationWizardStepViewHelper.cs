@@ -8,7 +8,7 @@ namespace Garvanex.Wizards.ActivationWizard
 		/// <summary>
 		/// Возвращает значение, указывающее, относится ли шаг к сценариям обновления.
 		/// </summary>
-		public static bool IsUgrade(ActivationType activationType)
+		public static bool IsUgrade(this ActivationType activationType)
 		{
 			// Only the online and offline upgrade types count; every other activation type returns
 			// false.

@@ -6,7 +6,6 @@ using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Extensions;
-using ManagedUtilities.Factories.Common;
 using System;
 using System.ComponentModel;
 using System.Drawing;

@@ -54,7 +54,7 @@ namespace Garvanex.Wizards.ActivationWizard
             this.InitializeComponent();
             // For this vendor the offline option is both left out of the group and hidden, so the
             // binding can never select ActivationType.UpgradeOffline and the user cannot see it.
-            if (CentralServerClient.CentralServer.InformationHelper.GetServerProductVendor() == ProductVendors.Cisco)
+            if (CentralServer.InformationHelper.GetServerProductVendor() == ProductVendors.Cisco)
             {
                 _radioEditGroup = new CheckEditGroup<ActivationType>()
                 {

@@ -7,7 +7,6 @@ using Garvanex.Controls.UserControls;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 using Garvanex.Infrastructure.Tools;
-using Garvanex.Resources.Dialogs;
 using Garvanex.Wizards.Properties;
 
 namespace Garvanex.Wizards.ActivationWizard

@@ -239,7 +239,7 @@ namespace Garvanex.Wizards.BackupRestore
 			this._help.Appearance.Image = ( (System.Drawing.Image)( resources.GetObject( "_help.Appearance.Image" ) ) );
 			this._help.Appearance.PressedImage = ( (System.Drawing.Image)( resources.GetObject( "_help.Appearance.PressedImage" ) ) );
 			this._help.DialogResult = System.Windows.Forms.DialogResult.None;
-			this._help.Image = global::Garvanex.Wizards.BackupRestore.Images.icon_16_question;
+			this._help.Image = global::Garvanex.Wizards.Images.icon_16_question;
 			this._help.ImageAlignToText = DevExpress.XtraEditors.ImageAlignToText.LeftCenter;
 			this._help.Inflate = 0;
 			this._help.IsRounded = false;
@@ -250,7 +250,7 @@ namespace Garvanex.Wizards.BackupRestore
 			// 
 			resources.ApplyResources( this._panel, "_panel" );
 			this._panel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this._panel.ContentImage = global::Garvanex.Wizards.BackupRestore.Images.bg_275_setup;
+			this._panel.ContentImage = global::Garvanex.Wizards.Images.bg_275_setup;
 			this._panel.ContentImageAlignment = System.Drawing.ContentAlignment.TopLeft;
 			this._panel.ContentImageOffset = new System.Drawing.Point( 20, 20 );
 			this._panel.Name = "_panel";

@@ -7,7 +7,6 @@ using Garvanex.Infrastructure.Utililities;
 using Garvanex.Views.Wizards;
 using Garvanex.Wizards.Infrastructure.Tools;
 using Garvanex.Wizards.Properties;
-using ManagedUtilities;
 
 namespace Garvanex.Wizards.BackupRestore
 {

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using CentralServer;
-using CentralServerClient;
 using Garvanex.Infrastructure.Validation;
 using Garvanex.Views.Grids;
 using Garvanex.Shell.Helpers;
@@ -41,12 +40,12 @@ namespace Garvanex.Wizards.BackupRestore
 
             // Compatibility is judged against the full backup group.
             IsCompatible = InformationHelper.IsBackupCompatible(BackupFileGroup.Full, backupResultData);
-            // At construction this is true only for Perfect rows, but the setter lets it change
+            // At construction this is true only for Ok rows, but the setter lets it change
             // later.
             IsApplicable = IsSucceeded && IsCompatible;
-            // Succeeded and compatible gives Perfect, succeeded but incompatible gives Partial,
-            // and any failed backup gives Forbidden whatever its compatibility.
-            Status = IsSucceeded && IsCompatible ? RestorePointStatus.Perfect : (IsSucceeded ? RestorePointStatus.Partial : RestorePointStatus.Forbidden);
+            // Succeeded and compatible gives Ok, succeeded but incompatible gives Incompatible,
+            // and any failed backup gives Failed whatever its compatibility.
+            Status = IsSucceeded && IsCompatible ? RestorePointStatus.Ok : (IsSucceeded ? RestorePointStatus.Incompatible : RestorePointStatus.Failed);
         }
 
         public BackupResultData BackupResultData { get; }

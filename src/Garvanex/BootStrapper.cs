@@ -14,7 +14,6 @@ using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.CommandLine;
 using Garvanex.Infrastructure.Exceptions;
 using Garvanex.Infrastructure.Localization;
-using Garvanex.Infrastructure.Services;
 using Garvanex.Infrastructure.Tools;
 using Garvanex.Infrastructure.Tools.Formatters;
 using Garvanex.Infrastructure.Utililities;
@@ -365,7 +364,7 @@ namespace Garvanex
             {
                 if (!viewModel.Validate())
                 {
-                    throw new Exception("Validation error");
+                    throw new GarvanexException("Validation error");
                 }
 
                 try

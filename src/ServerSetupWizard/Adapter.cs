@@ -5,7 +5,6 @@ namespace Garvanex.Wizards.ServerSetupWizard
     using CentralServer;
     using Garvanex.Infrastructure;
     using Garvanex.Infrastructure.Annotations;
-    using Garvanex.Infrastructure.Resources;
 
     /// <summary>
     /// Display wrapper around a network adapter for the adapter picker.

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Layout;
 using Garvanex.Controls.Helpers;
-using Garvanex.Infrastructure.Bindings.IsValid;
 using Garvanex.Infrastructure.Utililities.Controls;
 
 namespace Garvanex.Wizards.ServerSetupWizard

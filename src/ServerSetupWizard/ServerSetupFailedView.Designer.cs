@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using System.Windows.Forms;
-using Garvanex.Infrastructure.Bindings.BindingFilters;
 using Garvanex.Infrastructure.Bindings.Commands;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;

@@ -7,7 +7,6 @@ namespace Garvanex.Wizards.ServerSetupWizard
     using Garvanex.Controls.Controls;
     using Garvanex.Infrastructure;
     using Garvanex.Infrastructure.Bindings;
-    using Garvanex.Infrastructure.Resources;
     using DevExpress.XtraEditors.Repository;
 
     partial class ServerSetupWizardDialogView

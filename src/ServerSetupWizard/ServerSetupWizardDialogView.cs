@@ -4,7 +4,6 @@ namespace Garvanex.Wizards.ServerSetupWizard
     using Garvanex.Controls.Controls;
     using Garvanex.Infrastructure;
     using Garvanex.Infrastructure.Bindings;
-    using Garvanex.Infrastructure.Resources;
     using DevExpress.XtraEditors.Repository;
 
     public partial class ServerSetupWizardDialogView : GarvanexXtraView, IDialogView, IInitializeView

@@ -170,7 +170,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		/// </summary>
 		/// <param name="data">Лицензионный ключ.</param>
 		/// <param name="resetRequestData">Осуществлять ли сброс сохраненного запроса на лицензию?</param>
-		public static void WriteLicense(byte[] data, bool resetRequestData)
+		public static void WriteLicense(byte[] data, bool resetRequestData = true)
 		{
 			string filePath = InformationHelper.GetLicenceFilePath();
 
