@@ -50,11 +50,11 @@ namespace Garvanex.Wizards.ActivationWizard {
 				DataSourceUpdateMode.OnPropertyChanged);
 			this.ControlBindings.AddCommandBinding(this._exit,
 				this.LicenseActivationWizardViewModel.ExitCommand,
-				Infrastructure.Bindings.Commands.BindingOptions.ExecuteWithErrorHandling);
+				Garvanex.Infrastructure.Bindings.Commands.BindingOptions.ExecuteWithErrorHandling);
 			// The restart button runs the view model's CancelCommand.
 			this.ControlBindings.AddCommandBinding(this._restart,
 				this.LicenseActivationWizardViewModel.CancelCommand,
-				Infrastructure.Bindings.Commands.BindingOptions.ExecuteWithErrorHandling);
+				Garvanex.Infrastructure.Bindings.Commands.BindingOptions.ExecuteWithErrorHandling);
 			// The reason label renders HTML and opens hyperlinks, so FailureReason may carry
 			// markup and links.
 			this.ControlBindings.AddOneWayBinding(this._reason,

@@ -53,12 +53,12 @@ namespace Garvanex.Wizards.ActivationWizard {
 				x => x.LicenseDetails);
 			this.ControlBindings.AddCommandBinding(this._exit,
 				this.LicenseActivationWizardViewModel.ExitCommand,
-				Infrastructure.Bindings.Commands.BindingOptions.ExecuteWithErrorHandling);
+				Garvanex.Infrastructure.Bindings.Commands.BindingOptions.ExecuteWithErrorHandling);
 			// Quick setup uses the WaitForParentForm variant of the binding option, unlike exit,
 			// which uses plain error handling.
 			this.ControlBindings.AddCommandBinding(this._launchSetup,
 				this.LicenseActivationWizardViewModel.StartQuickSetupWizard,
-				Infrastructure.Bindings.Commands.BindingOptions.WaitForParentFormOrExecuteWithErrorHandling);
+				Garvanex.Infrastructure.Bindings.Commands.BindingOptions.WaitForParentFormOrExecuteWithErrorHandling);
 		}
 
 		/// <summary>

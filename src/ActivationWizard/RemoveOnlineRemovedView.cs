@@ -15,8 +15,8 @@ namespace Garvanex.Wizards.ActivationWizard
     public class RemoveOnlineRemovedView : ActivationWizardStepView
     {
         private IContainer components = null;
-        private Controls.UserControls.GarvanexViewHeaderControl _header;
-        private Controls.UserControls.GarvanexViewFooterControl _footer;
+        private Garvanex.Controls.UserControls.GarvanexViewHeaderControl _header;
+        private Garvanex.Controls.UserControls.GarvanexViewFooterControl _footer;
         protected internal global::Garvanex.Controls.Layouts.GarvanexTableLayoutPanel _bottomTableLayout;
         protected global::Garvanex.Controls.Layouts.GarvanexFlowLayoutPanel RightCommandPanel;
         protected GarvanexSimpleButton _exit;
@@ -56,7 +56,7 @@ namespace Garvanex.Wizards.ActivationWizard
         {
             this.components = new System.ComponentModel.Container();
             var resources = new ComponentResourceManager(typeof(RemoveOnlineRemovedView));
-            this._footer = new Controls.UserControls.GarvanexViewFooterControl();
+            this._footer = new Garvanex.Controls.UserControls.GarvanexViewFooterControl();
             this._bottomTableLayout = new Controls.Layouts.GarvanexTableLayoutPanel();
             this.RightCommandPanel = new Controls.Layouts.GarvanexFlowLayoutPanel();
             this._exit = new Controls.Controls.GarvanexSimpleButton();
@@ -65,7 +65,7 @@ namespace Garvanex.Wizards.ActivationWizard
             this._caption = new Controls.Controls.GarvanexLabel();
             this._info = new Controls.Controls.GarvanexLabel();
             this._restart = new Controls.Controls.GarvanexSimpleButton();
-            this._header = new Controls.UserControls.GarvanexViewHeaderControl();
+            this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
             this._footer.Panel.SuspendLayout();
             this._footer.SuspendLayout();
             this._bottomTableLayout.SuspendLayout();
@@ -98,14 +98,14 @@ namespace Garvanex.Wizards.ActivationWizard
             // 
             resources.ApplyResources(this.RightCommandPanel, "RightCommandPanel");
             this.RightCommandPanel.Controls.Add(this._exit);
-            this.RightCommandPanel.GarvanexControlProperties.ControlStyle = Controls.Helpers.ControlStyleKind.CommandArea;
+            this.RightCommandPanel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.CommandArea;
             this.RightCommandPanel.Name = "RightCommandPanel";
             // 
             // _exit
             // 
             resources.ApplyResources(this._exit, "_exit");
-            this._exit.GarvanexControlProperties.ControlStyle = Controls.Helpers.ControlStyleKind.CommandButton;
-            this._exit.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.Button;
+            this._exit.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.CommandButton;
+            this._exit.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Button;
             this._exit.Name = "_exit";
             this._exit.ShowFocusRectangle = DevExpress.Utils.DefaultBoolean.True;
             // 
@@ -132,7 +132,7 @@ namespace Garvanex.Wizards.ActivationWizard
             // 
             this._table.SetColumnSpan(this._caption, 2);
             this._caption.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.TitleLabel;
-            this._caption.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.Label;
+            this._caption.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Label;
             resources.ApplyResources(this._caption, "_caption");
             this._caption.Name = "_caption";
             // 
@@ -141,7 +141,7 @@ namespace Garvanex.Wizards.ActivationWizard
             resources.ApplyResources(this._info, "_info");
             this._table.SetColumnSpan(this._info, 2);
             this._info.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.ExplanatoryLabel;
-            this._info.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.ExplanatoryLabel;
+            this._info.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.ExplanatoryLabel;
             this._info.Name = "_info";
             // 
             // _restart
@@ -149,7 +149,7 @@ namespace Garvanex.Wizards.ActivationWizard
             resources.ApplyResources(this._restart, "_restart");
             this._table.SetColumnSpan(this._restart, 2);
             this._restart.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.RedButton;
-            this._restart.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.Button;
+            this._restart.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Button;
             this._restart.Name = "_restart";
             // 
             // _header
@@ -157,7 +157,7 @@ namespace Garvanex.Wizards.ActivationWizard
             resources.ApplyResources(this._header, "_header");
             resources.ApplyResources(this._header.ControlPanel, "_header.Panel");
             this._header.ControlPanel.Name = "Panel";
-            this._header.HeaderMode = Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.ControlBarWithText;
+            this._header.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.ControlBarWithText;
             this._header.IsFormHeader = true;
             this._header.Name = "_header";
             this._header.TabStop = false;

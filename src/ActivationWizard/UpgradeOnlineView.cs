@@ -128,7 +128,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			// 
 			viewModelLocalizationResources.ApplyResources(this._cancel, "_cancel");
 			this._cancel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.CancelButton;
-			this._cancel.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.None;
+			this._cancel.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.None;
 			this._cancel.Name = "_cancel";
 			this._cancel.ShowFocusRectangle = DevExpress.Utils.DefaultBoolean.True;
 			// 
@@ -158,7 +158,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			viewModelLocalizationResources.ApplyResources(this.garvanexLabel1, "garvanexLabel1");
 			this._table.SetColumnSpan(this.garvanexLabel1, 2);
 			this.garvanexLabel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.InformationLabel;
-			this.garvanexLabel1.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.DefaultLabel;
+			this.garvanexLabel1.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DefaultLabel;
 			this.garvanexLabel1.Cursor = System.Windows.Forms.Cursors.Default;
 			this.garvanexLabel1.Name = "garvanexLabel1";
 			// 
@@ -166,7 +166,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			// 
 			this._table.SetColumnSpan(this._caption, 2);
 			this._caption.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.HeaderLabel;
-			this._caption.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.FontBoldLabel;
+			this._caption.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.FontBoldLabel;
 			viewModelLocalizationResources.ApplyResources(this._caption, "_caption");
 			this._caption.Name = "_caption";
 			// 
@@ -175,7 +175,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			viewModelLocalizationResources.ApplyResources(this._upgrade, "_upgrade");
 			this._table.SetColumnSpan(this._upgrade, 2);
 			this._upgrade.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.AcceptButton;
-			this._upgrade.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.None;
+			this._upgrade.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.None;
 			this._upgrade.Name = "_upgrade";
 			// 
 			// garvanexLabel4
@@ -184,7 +184,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			viewModelLocalizationResources.ApplyResources(this.garvanexLabel4, "garvanexLabel4");
 			this._table.SetColumnSpan(this.garvanexLabel4, 2);
 			this.garvanexLabel4.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.InformationLabel;
-			this.garvanexLabel4.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.DefaultLabel;
+			this.garvanexLabel4.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DefaultLabel;
 			this.garvanexLabel4.Cursor = System.Windows.Forms.Cursors.Hand;
 			this.garvanexLabel4.Name = "garvanexLabel4";
 			this.garvanexLabel4.OpenHyperlinks = true;

@@ -137,8 +137,8 @@ namespace Garvanex.Wizards.BackupRestore
             // _caption
             // 
             _table.SetColumnSpan(_caption, 2);
-            _caption.GarvanexControlProperties.ControlStyle = Controls.Helpers.ControlStyleKind.Head5;
-            _caption.GarvanexControlProperties.UiStyleConrtollerStyle = Controls.Helpers.StyleControllers.Style.Head5;
+            _caption.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.Head5;
+            _caption.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.Head5;
             _caption.Cursor = System.Windows.Forms.Cursors.Default;
             resources.ApplyResources(_caption, "_caption");
             _caption.Name = "_caption";

@@ -146,7 +146,7 @@ namespace Garvanex.Wizards.BackupRestore
             _gridView.OptionsView.ShowHorizontalLines = DevExpress.Utils.DefaultBoolean.False;
             _gridView.OptionsView.ShowIndicator = false;
             _gridView.OptionsView.ShowVerticalLines = DevExpress.Utils.DefaultBoolean.False;
-            _header.HeaderOptions.HeaderMode = Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.BigLabeledControl;
+            _header.HeaderOptions.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.BigLabeledControl;
             _header.HeaderOptions.IsFormHeader = false;
             _header.HeaderOptions.Text = "Restore points";
             _header.IsButtonPanelVisible = false;

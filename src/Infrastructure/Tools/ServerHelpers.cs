@@ -346,7 +346,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		/// <returns></returns>
 		public static ServiceManager GetServiceManager()
 		{
-			return new ServiceManager(GetWatchdogServiceName(), GetServerServiceName());
+			return new ServiceManager(new[] { GetWatchdogServiceName(), GetServerServiceName() });
 		}
 
 		/// <summary>

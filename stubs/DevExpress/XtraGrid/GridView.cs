@@ -48,8 +48,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public event EventHandler FocusedRowChanged;
 
-        public GridControl GridControl => _grid;
-
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
 
         public bool AutoSelectFocusedRow { get; set; }
@@ -57,6 +55,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Color.Empty: rows are not highlighted under the mouse (the only mode here).</summary>
         public Color HotTrackBackColor { get; set; }
 
+        /// <summary>Kept only: rows are as high as their font needs.</summary>
         public int MinRowHeight { get; set; }
 
         public GridOptionsBehavior OptionsBehavior { get; } = new GridOptionsBehavior();
@@ -117,7 +116,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             get { return _grid.CurrentCellAddress.Y; }
             set
             {
-                var column = _grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+                var column = _grid.Columns.Cast<DataGridViewColumn>().FirstOrDefault(x => x.Visible);
                 if (value < 0 || value >= _grid.Rows.Count || column == null)
                 {
                     return;
@@ -178,7 +177,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             _grid.StandardTab = !OptionsNavigation.UseTabKey;
             _grid.MultiSelect = OptionsSelection.MultiSelect;
             _grid.RowHeadersVisible = OptionsView.ShowIndicator;
-            _grid.RowTemplate.MinimumHeight = Math.Max(2, MinRowHeight);
 
             var horizontal = OptionsView.ShowHorizontalLines != DefaultBoolean.False;
             var vertical = OptionsView.ShowVerticalLines != DefaultBoolean.False;

@@ -33,7 +33,7 @@ namespace Garvanex.Controls.UserControls
     {
         public GarvanexIconEditBox()
         {
-            GarvanexIconTextEditButton = new GarvanexIconTextEditButton { Dock = DockStyle.Top };
+            GarvanexIconTextEditButton = new GarvanexIconTextEditButton { Dock = DockStyle.Fill };
             Controls.Add(GarvanexIconTextEditButton);
         }
 

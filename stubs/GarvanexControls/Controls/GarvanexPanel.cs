@@ -12,6 +12,7 @@ namespace Garvanex.Controls.Controls
     public class GarvanexPanel : Panel, ISupportInitialize
     {
         private Image _contentImage;
+        private Bitmap _drawnImage;
         private ContentAlignment _contentImageAlignment = ContentAlignment.MiddleCenter;
         private Point _contentImageOffset;
         private BorderStyles _borderStyle;
@@ -37,7 +38,15 @@ namespace Garvanex.Controls.Controls
         public Image ContentImage
         {
             get { return _contentImage; }
-            set { _contentImage = value; Invalidate(); }
+            set
+            {
+                _contentImage = value;
+                _drawnImage?.Dispose();
+                // Drawn from a 32-bit copy: under Mono a 24-bit image behind a transparent check
+                // box keeps the box from drawing its glyph and caption.
+                _drawnImage = value == null ? null : new Bitmap(value);
+                Invalidate();
+            }
         }
 
         public ContentAlignment ContentImageAlignment
@@ -61,15 +70,24 @@ namespace Garvanex.Controls.Controls
         {
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _drawnImage?.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             base.OnPaintBackground(e);
-            if (_contentImage == null)
+            if (_drawnImage == null)
             {
                 return;
             }
             var area = ClientRectangle;
-            var size = _contentImage.Size;
+            var size = _drawnImage.Size;
             int x;
             int y;
             switch (_contentImageAlignment)
@@ -104,7 +122,7 @@ namespace Garvanex.Controls.Controls
                     y = area.Top + (area.Height - size.Height) / 2 + _contentImageOffset.Y;
                     break;
             }
-            e.Graphics.DrawImage(_contentImage, new Rectangle(new Point(x, y), size));
+            e.Graphics.DrawImage(_drawnImage, new Rectangle(new Point(x, y), size));
         }
     }
 }

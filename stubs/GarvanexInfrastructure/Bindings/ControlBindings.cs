@@ -12,12 +12,6 @@ using Garvanex.Infrastructure.Bindings.Commands;
 
 namespace Garvanex.Infrastructure.Bindings
 {
-    public enum ControlUpdateMode
-    {
-        OnPropertyChanged,
-        Never
-    }
-
     public class ControlBindings
     {
         private static readonly ConditionalWeakTable<Control, BindingTarget> Targets = new ConditionalWeakTable<Control, BindingTarget>();
@@ -33,7 +27,7 @@ namespace Garvanex.Infrastructure.Bindings
             return found;
         }
 
-        public ControlBindings AddBinding<TControl, TSource, TControlProperty, TSourceProperty>(TControl control,
+        public ControlBindings AddBinding<TControl, TControlProperty, TSource, TSourceProperty>(TControl control,
             Expression<Func<TControl, TControlProperty>> controlProperty, TSource source,
             Expression<Func<TSource, TSourceProperty>> sourceProperty, DataSourceUpdateMode updateMode)
             where TControl : class
@@ -42,7 +36,7 @@ namespace Garvanex.Infrastructure.Bindings
         }
 
         /// <summary>Two-way: the control shows the source value and writes its changes back.</summary>
-        public ControlBindings AddBinding<TControl, TSource, TControlProperty, TSourceProperty>(TControl control,
+        public ControlBindings AddBinding<TControl, TControlProperty, TSource, TSourceProperty>(TControl control,
             Expression<Func<TControl, TControlProperty>> controlProperty, TSource source,
             Expression<Func<TSource, TSourceProperty>> sourceProperty, Func<TSourceProperty, TControlProperty> format = null,
             Func<TControlProperty, TSourceProperty> parse = null, DataSourceUpdateMode updateMode = DataSourceUpdateMode.OnValidation,
@@ -115,7 +109,7 @@ namespace Garvanex.Infrastructure.Bindings
         }
 
         /// <summary>The control shows the source value, converted when a converter is given.</summary>
-        public ControlBindings AddOneWayBinding<TControl, TSource, TControlProperty, TSourceProperty>(TControl control,
+        public ControlBindings AddOneWayBinding<TControl, TControlProperty, TSource, TSourceProperty>(TControl control,
             Expression<Func<TControl, TControlProperty>> controlProperty, TSource source,
             Expression<Func<TSource, TSourceProperty>> sourceProperty, Func<TSourceProperty, TControlProperty> format = null)
             where TControl : class
@@ -131,7 +125,7 @@ namespace Garvanex.Infrastructure.Bindings
         }
 
         /// <summary>Two notifying objects kept equal; the second one's value is taken first.</summary>
-        public ControlBindings AddNotifyPropertyChangedBinding<TTarget, TSource, TTargetProperty, TSourceProperty>(TTarget target,
+        public ControlBindings AddNotifyPropertyChangedBinding<TTarget, TTargetProperty, TSource, TSourceProperty>(TTarget target,
             Expression<Func<TTarget, TTargetProperty>> targetProperty, TSource source,
             Expression<Func<TSource, TSourceProperty>> sourceProperty, Func<TSourceProperty, TTargetProperty> format = null,
             Func<TTargetProperty, TSourceProperty> parse = null, ControlUpdateMode targetUpdateMode = ControlUpdateMode.OnPropertyChanged,

@@ -1,7 +1,5 @@
 // Stand-in for the maker's grid view models (Garvanex.Views.Grids): the list a table view shows,
 // its current item, the row item base and the binding list that is refilled in one go.
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -73,7 +71,10 @@ namespace Garvanex.Views.Grids
             }
         }
     }
+}
 
+namespace Garvanex.Infrastructure.Bindings
+{
     public class UiBindingList<T> : BindingList<T>
     {
         /// <summary>Replaces every item; the bound grids hear one Reset.</summary>
