@@ -14,15 +14,11 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItem : ISupportInitialize
     {
         private int _initCount;
-        private bool _autoHeight = true;
 
         public event EventHandler PropertiesChanged;
 
-        public bool AutoHeight
-        {
-            get { return _autoHeight; }
-            set { _autoHeight = value; OnPropertiesChanged(); }
-        }
+        /// <summary>Accepted; the height comes from the layout.</summary>
+        public bool AutoHeight { get; set; } = true;
 
         public void BeginInit()
         {

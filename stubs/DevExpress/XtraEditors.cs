@@ -23,9 +23,7 @@ namespace DevExpress.XtraEditors.Controls
     public enum ButtonPredefines
     {
         Glyph,
-        Combo,
-        DropDown,
-        Ellipsis
+        Combo
     }
 
     public enum CheckStyles

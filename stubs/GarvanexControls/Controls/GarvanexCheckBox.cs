@@ -20,10 +20,10 @@ namespace Garvanex.Controls.UserControls
 
         public GarvanexCheckBox()
         {
-            CheckEdit = new GarvanexCheckEdit { AutoSize = true };
-            _description = new Label { AutoSize = false, ForeColor = SystemColors.GrayText, Visible = false };
-            Controls.Add(CheckEdit);
+            _description = new Label { Dock = DockStyle.Fill, Padding = new Padding(DescriptionIndent, 0, 0, 0), ForeColor = SystemColors.GrayText, Visible = false };
+            CheckEdit = new GarvanexCheckEdit { Dock = DockStyle.Top };
             Controls.Add(_description);
+            Controls.Add(CheckEdit);
             CheckEdit.Properties.PropertiesChanged += (sender, e) => UpdateTexts();
         }
 
@@ -59,27 +59,19 @@ namespace Garvanex.Controls.UserControls
             set { base.Text = value; UpdateTexts(); }
         }
 
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            UpdateTexts();
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
             int width = proposedSize.Width > 0 && proposedSize.Width < int.MaxValue ? proposedSize.Width : Width;
-            return new Size(width, CheckEdit.PreferredSize.Height + GetDescriptionHeight(width));
-        }
-
-        protected override void OnLayout(LayoutEventArgs e)
-        {
-            base.OnLayout(e);
-            int checkHeight = CheckEdit.PreferredSize.Height;
-            CheckEdit.SetBounds(0, 0, Math.Min(CheckEdit.PreferredSize.Width, Width), checkHeight);
-            _description.SetBounds(DescriptionIndent, checkHeight, Math.Max(0, Width - DescriptionIndent), Math.Max(0, Height - checkHeight));
-        }
-
-        private int GetDescriptionHeight(int width)
-        {
-            if (!_showDescription)
-            {
-                return 0;
-            }
-            return TextRenderer.MeasureText(_description.Text, _description.Font, new Size(Math.Max(1, width - DescriptionIndent), 0), TextFormatFlags.WordBreak).Height;
+            int descriptionHeight = _showDescription
+                ? TextRenderer.MeasureText(_description.Text, _description.Font, new Size(Math.Max(1, width - DescriptionIndent), 0), TextFormatFlags.WordBreak).Height
+                : 0;
+            return new Size(width, CheckEdit.Height + descriptionHeight);
         }
 
         private void UpdateTexts()
@@ -90,7 +82,7 @@ namespace Garvanex.Controls.UserControls
             }
             _showDescription = _isDescriptionVisible && !string.IsNullOrEmpty(_description.Text);
             _description.Visible = _showDescription;
-            PerformLayout();
+            CheckEdit.Height = CheckEdit.Font.Height + 5;
         }
     }
 }

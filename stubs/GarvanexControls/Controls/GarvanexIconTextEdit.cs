@@ -11,8 +11,7 @@ namespace Garvanex.Controls.Editors.CustomIconTextEdit
 {
     public enum ImageHorizontalAlignment
     {
-        Left,
-        Right
+        Left
     }
 
     public class RepositoryItemIconTextEdit : RepositoryItemTextEdit

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Garvanex.Infrastructure.Bindings;
@@ -12,14 +13,13 @@ namespace Garvanex.Controls.Helpers
     public class DxPropertyErrorManager : IDisposable
     {
         private readonly Control _owner;
-        private readonly ErrorProvider _errorProvider;
         private readonly List<Control> _editors = new List<Control>();
+        private readonly Dictionary<Control, Label> _messages = new Dictionary<Control, Label>();
         private object _dataSource;
 
         public DxPropertyErrorManager(Control owner)
         {
             _owner = owner;
-            _errorProvider = new ErrorProvider { BlinkStyle = ErrorBlinkStyle.NeverBlink };
         }
 
         /// <summary>The view model whose errors are shown; null detaches it.</summary>
@@ -40,16 +40,9 @@ namespace Garvanex.Controls.Helpers
             _editors.Add(editor);
         }
 
-        /// <summary>The error text shown beside a control, empty when none.</summary>
-        public string GetError(Control control)
-        {
-            return _errorProvider.GetError(control);
-        }
-
         public void Dispose()
         {
             DataSource = null;
-            _errorProvider.Dispose();
         }
 
         private void Subscribe(bool subscribe)
@@ -82,20 +75,47 @@ namespace Garvanex.Controls.Helpers
             }
         }
 
+        /// <summary>
+        /// Each error is a red text laid over the view just below its editor (the view's own
+        /// layout panels are left untouched).
+        /// </summary>
         private void Refresh()
         {
+            var errors = new Dictionary<Control, string>();
+            var dataErrorInfo = _dataSource as IDataErrorInfo;
             foreach (var control in _editors.Concat(Descendants(_owner)).Distinct())
             {
                 object source;
                 string propertyName;
-                if (ControlBindings.TryGetBindingTarget(control, out source, out propertyName) && ReferenceEquals(source, _dataSource))
+                if (dataErrorInfo != null && ControlBindings.TryGetBindingTarget(control, out source, out propertyName) && ReferenceEquals(source, _dataSource))
                 {
-                    _errorProvider.SetError(control, ((IDataErrorInfo)source)[propertyName] ?? string.Empty);
+                    var error = dataErrorInfo[propertyName];
+                    if (!string.IsNullOrEmpty(error) && control.Visible)
+                    {
+                        errors[control] = error;
+                    }
                 }
-                else if (_dataSource == null)
+            }
+
+            foreach (var control in _messages.Keys.Where(x => !errors.ContainsKey(x)).ToList())
+            {
+                _messages[control].Dispose();
+                _messages.Remove(control);
+            }
+
+            foreach (var pair in errors)
+            {
+                Label message;
+                if (!_messages.TryGetValue(pair.Key, out message))
                 {
-                    _errorProvider.SetError(control, string.Empty);
+                    message = new Label { AutoSize = true, ForeColor = Color.Red, BackColor = Color.Transparent };
+                    _messages.Add(pair.Key, message);
+                    _owner.Controls.Add(message);
                 }
+
+                message.Text = pair.Value;
+                message.Location = _owner.PointToClient(pair.Key.PointToScreen(new Point(0, pair.Key.Height)));
+                message.BringToFront();
             }
         }
 

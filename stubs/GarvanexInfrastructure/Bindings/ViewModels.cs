@@ -141,7 +141,8 @@ namespace Garvanex.Infrastructure.Bindings
         public string Error => string.Join(Environment.NewLine, _errors.Values);
 
         /// <summary>
-        /// Announces every public property whose value changed since the last announcement, then
+        /// Announces every public property whose value changed since the last announcement (all of
+        /// them the first time), then
         /// raises StateChanged and lets every command re-query CanExecute.
         /// </summary>
         public void UpdateState()
@@ -153,19 +154,17 @@ namespace Garvanex.Infrastructure.Bindings
             }
 
             var current = ReadProperties();
-            if (_announced != null)
+            var announced = _announced;
+            _announced = current;
+            foreach (var pair in current.ToList())
             {
-                foreach (var pair in current)
+                object old;
+                if (announced == null || !announced.TryGetValue(pair.Key, out old) || !Equals(old, pair.Value))
                 {
-                    object old;
-                    if (!_announced.TryGetValue(pair.Key, out old) || !Equals(old, pair.Value))
-                    {
-                        OnPropertyChanged(pair.Key);
-                    }
+                    OnPropertyChanged(pair.Key);
                 }
             }
 
-            _announced = current;
             StateChanged?.Invoke(this, EventArgs.Empty);
             HardCommand.InvalidateRequerySuggested();
         }
