@@ -99,6 +99,7 @@ namespace Garvanex.Controls.Helpers
 
             foreach (var control in _messages.Keys.Where(x => !errors.ContainsKey(x)).ToList())
             {
+                Follow(control, false);
                 _messages[control].Dispose();
                 _messages.Remove(control);
             }
@@ -108,14 +109,45 @@ namespace Garvanex.Controls.Helpers
                 Label message;
                 if (!_messages.TryGetValue(pair.Key, out message))
                 {
-                    message = new Label { AutoSize = true, ForeColor = Color.Red, BackColor = Color.Transparent };
+                    message = new Label { AutoSize = true, ForeColor = Color.Red, BackColor = _owner.BackColor };
                     _messages.Add(pair.Key, message);
                     _owner.Controls.Add(message);
                 }
 
+                Follow(pair.Key, true);
                 message.Text = pair.Value;
-                message.Location = _owner.PointToClient(pair.Key.PointToScreen(new Point(0, pair.Key.Height)));
                 message.BringToFront();
+            }
+
+            Reposition(this, EventArgs.Empty);
+        }
+
+        /// <summary>A message moves with its editor when a layout moves the editor or a panel around it.</summary>
+        private void Follow(Control editor, bool follow)
+        {
+            for (var control = editor; control != null && control != _owner; control = control.Parent)
+            {
+                control.LocationChanged -= Reposition;
+                control.SizeChanged -= Reposition;
+                if (follow)
+                {
+                    control.LocationChanged += Reposition;
+                    control.SizeChanged += Reposition;
+                }
+            }
+        }
+
+        private void Reposition(object sender, EventArgs e)
+        {
+            foreach (var pair in _messages)
+            {
+                var location = new Point(0, pair.Key.Height);
+                for (var control = pair.Key; control != null && control != _owner; control = control.Parent)
+                {
+                    location.Offset(control.Location);
+                }
+
+                pair.Value.Location = location;
             }
         }
 

@@ -60,6 +60,7 @@ namespace Garvanex.Infrastructure.Bindings
             }
 
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+            HardCommand.InvalidateRequerySuggested();
         }
 
         /// <summary>Holds the announcements back until the matching ResumeUpdates.</summary>
