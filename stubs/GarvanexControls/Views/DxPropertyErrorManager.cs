@@ -109,7 +109,7 @@ namespace Garvanex.Controls.Helpers
                 Label message;
                 if (!_messages.TryGetValue(pair.Key, out message))
                 {
-                    message = new Label { AutoSize = true, ForeColor = Color.Red, BackColor = _owner.BackColor };
+                    message = new Label { AutoSize = true, ForeColor = Color.Red, BackColor = SystemColors.Control };
                     _messages.Add(pair.Key, message);
                     _owner.Controls.Add(message);
                 }
