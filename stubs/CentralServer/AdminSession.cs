@@ -33,21 +33,20 @@ namespace CentralServer
     {
         internal readonly List<Server> Servers = new List<Server>();
 
+        /// <summary>The objects of the type (Server, the only one).</summary>
         public IEnumerable<T> GetCsObjects<T>(CSObjectTypes type)
         {
-            return type == CSObjectTypes.Server ? Servers.Cast<T>() : Enumerable.Empty<T>();
+            return Servers.Cast<T>();
         }
     }
 
+    /// <summary>Replaces the server of the same id (the only operation is Modify).</summary>
     public class UpdateRequestObject
     {
         public UpdateRequestObject(RequestOperationType operation, Server server)
         {
-            Operation = operation;
             Server = server;
         }
-
-        public RequestOperationType Operation { get; }
 
         public Server Server { get; }
     }
@@ -78,7 +77,7 @@ namespace CentralServer
         {
             var database = DataFolder.Load<ConfigurationDatabase>(path);
             var response = new ObjectResponse();
-            foreach (var item in request.Items.Where(x => x.Item1 == CSObjectTypes.Server))
+            foreach (var item in request.Items)
             {
                 response.Servers.AddRange(database.Servers.Where(x => item.Item2 == 0 || x.Id == item.Item2));
             }

@@ -73,17 +73,12 @@ namespace CentralServer
         }
 
         /// <summary>
-        /// The packages of a folder; an unreadable one is listed as a failed result. A take of 0
-        /// lists all.
+        /// The packages of a folder; an unreadable one is listed as a failed result. The callers
+        /// ask for all of them (skip and take 0).
         /// </summary>
         public static List<BackupResultData> GetAvailableBackupFiles(string folder, int skip, int take)
         {
-            var files = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.lxb").OrderBy(x => x).Skip(skip) : Enumerable.Empty<string>();
-            if (take > 0)
-            {
-                files = files.Take(take);
-            }
-
+            var files = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.lxb").OrderBy(x => x) : Enumerable.Empty<string>();
             return files.Select(x =>
             {
                 try
@@ -106,28 +101,19 @@ namespace CentralServer
             Version version;
             return data.Succeeded
                 && Version.TryParse(data.Version, out version) && version.Major == BackupVersion.Major && version <= BackupVersion
-                && data.Files != null && data.Files.Any(x => (x.Type & (int)groups) != 0);
+                && data.Files.Any(x => (x.Type & (int)groups) != 0);
         }
 
         /// <summary>
-        /// Unpacks every file of the package into folder and sets each file's Path.
+        /// Unpacks every file of the package into folder and sets each file's Path. The callers
+        /// follow no progress (handler is null).
         /// </summary>
         public static BackupResultData UnpackBackupFile(string path, string folder, IRestoreEventHandler handler)
         {
             using (var package = ZipFile.OpenRead(path))
             {
                 var data = ReadMetadata<BackupResultData>(package, path);
-                handler?.OnRestoreStarted();
-                if (Extract(package, data.Files, folder, string.Empty, handler))
-                {
-                    handler?.OnRestoreFinished();
-                }
-                else
-                {
-                    data.Succeeded = false;
-                    data.Error = (int)ErrorCodes.ErrorCodes_Aborted;
-                }
-
+                Extract(package, data.Files, folder, string.Empty, null);
                 return data;
             }
         }

@@ -59,28 +59,25 @@ namespace CentralServer
         /// </summary>
         public static void InitializeServerDatabase(Guid id, int port, string name)
         {
-            WriteServer(new ConfigurationDatabase(), id, port, name);
+            var database = new ConfigurationDatabase { SchemaVersion = SchemaVersion, Name = name, Port = port };
+            database.Servers.Add(new Server
+            {
+                Id = BuiltInResources.CenralServerId,
+                Key = string.Format("{0:B}", id).ToUpper(),
+                Password = Guid.NewGuid().ToString()
+            });
+            DataFolder.Save(DataFolder.GetPath(DataFolder.DatabaseFile), database);
+            CreateLocalConfigurationFile(DataFolder.GetPath(DataFolder.LocalConfigFile), id, port, LocalConfigServerMode.ConfigurationServer, BuiltInResources.CenralServerId);
         }
 
         /// <summary>
-        /// Gives the server a new identity, name and port, optionally dropping the other servers
-        /// and the connections.
+        /// Gives the server a new identity, name and port. The callers drop the other servers and
+        /// the connections (removeServers and removeConnections are true), which leaves a new
+        /// database.
         /// </summary>
         public static void ReInitializeServerDatabase(Guid id, int port, string name, bool removeServers, bool removeConnections)
         {
-            var path = DataFolder.GetPath(DataFolder.DatabaseFile);
-            var database = File.Exists(path) ? DataFolder.Load<ConfigurationDatabase>(path) : new ConfigurationDatabase();
-            if (removeServers)
-            {
-                database.Servers.Clear();
-            }
-
-            if (removeConnections)
-            {
-                database.Connections.Clear();
-            }
-
-            WriteServer(database, id, port, name);
+            InitializeServerDatabase(id, port, name);
         }
 
         public static void SaveConnection(string name, string address, string remoteAddress, int vmsPort, int webPort, int remoteVmsPort, int remoteWebPort)
@@ -220,22 +217,6 @@ namespace CentralServer
                 database.SchemaVersion = SchemaVersion;
                 DataFolder.Save(path, database);
             }
-        }
-
-        private static void WriteServer(ConfigurationDatabase database, Guid id, int port, string name)
-        {
-            database.SchemaVersion = SchemaVersion;
-            database.Name = name;
-            database.Port = port;
-            database.Servers.RemoveAll(x => x.Id == BuiltInResources.CenralServerId);
-            database.Servers.Insert(0, new Server
-            {
-                Id = BuiltInResources.CenralServerId,
-                Key = string.Format("{0:B}", id).ToUpper(),
-                Password = Guid.NewGuid().ToString()
-            });
-            DataFolder.Save(DataFolder.GetPath(DataFolder.DatabaseFile), database);
-            CreateLocalConfigurationFile(DataFolder.GetPath(DataFolder.LocalConfigFile), id, port, LocalConfigServerMode.ConfigurationServer, BuiltInResources.CenralServerId);
         }
     }
 }

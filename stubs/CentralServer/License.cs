@@ -10,14 +10,12 @@ namespace CentralServer
     public enum LicenseTypes
     {
         Trial,
-        FullHd,
-        Full
+        FullHd
     }
 
     [Flags]
     public enum LicenseFeatures
     {
-        None = 0,
         NedapAccessControlProduction = 1,
         SecuritySystemIntegrations = 2
     }

@@ -92,7 +92,6 @@ namespace DevExpress.XtraEditors.Repository
     {
         private string _caption;
         private bool _autoWidth;
-        private HorzAlignment _glyphAlignment;
 
         public string Caption
         {
@@ -106,11 +105,8 @@ namespace DevExpress.XtraEditors.Repository
             set { _autoWidth = value; OnPropertiesChanged(); }
         }
 
-        public HorzAlignment GlyphAlignment
-        {
-            get { return _glyphAlignment; }
-            set { _glyphAlignment = value; OnPropertiesChanged(); }
-        }
+        /// <summary>Accepted; the check box is at the left, where the views align it (Near).</summary>
+        public HorzAlignment GlyphAlignment { get; set; }
 
         /// <summary>Accepted; the standard check box is drawn.</summary>
         public CheckStyles CheckStyle { get; set; }
@@ -149,7 +145,6 @@ namespace DevExpress.XtraEditors.Repository
         private int _popupWidth;
         private string _nullText = string.Empty;
         private string _notInListText;
-        private object _emptyValue;
 
         public RepositoryItemLookUpEdit()
         {
@@ -219,13 +214,6 @@ namespace DevExpress.XtraEditors.Repository
             set { _notInListText = value; OnPropertiesChanged(); }
         }
 
-        /// <summary>A value that counts as "no value" besides null.</summary>
-        internal object EmptyValue
-        {
-            get { return _emptyValue; }
-            set { _emptyValue = value; OnPropertiesChanged(); }
-        }
-
         /// <summary>The editor that measures texts for BestFit.</summary>
         internal Control OwnerEdit { get; set; }
 
@@ -238,7 +226,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Sets the width of each column to its widest text.</summary>
         public void BestFit()
         {
-            var font = OwnerEdit?.Font ?? Control.DefaultFont;
+            var font = OwnerEdit.Font;
             foreach (var column in Columns)
             {
                 int width = 0;
@@ -265,16 +253,10 @@ namespace DevExpress.XtraEditors.Repository
             return GetText(row, DisplayMember);
         }
 
-        /// <summary>The text of a row in the drop-down list: its visible columns.</summary>
+        /// <summary>The text of a row in the drop-down list: its columns.</summary>
         internal string GetListText(object row)
         {
-            var columns = Columns.Where(x => x.Visible).ToList();
-            return columns.Count == 0 ? GetDisplayText(row) : string.Join("  ", columns.Select(x => GetText(row, x.FieldName)));
-        }
-
-        internal bool IsEmptyValue(object value)
-        {
-            return value == null || Equals(value, EmptyValue);
+            return string.Join("  ", Columns.Select(x => GetText(row, x.FieldName)));
         }
 
         private static string GetText(object row, string member)

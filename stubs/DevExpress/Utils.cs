@@ -1,5 +1,5 @@
 // Stands in for the UI suite's DevExpress.Utils types that the views and the maker's controls use:
-// the three-state boolean, the horizontal alignment and the text appearance of an editor.
+// the boolean option, the horizontal alignment and the text appearance of an editor.
 using System;
 using System.Drawing;
 
@@ -8,16 +8,13 @@ namespace DevExpress.Utils
     public enum DefaultBoolean
     {
         True,
-        False,
-        Default
+        False
     }
 
     public enum HorzAlignment
     {
-        Default,
         Near,
-        Center,
-        Far
+        Center
     }
 
     /// <summary>

@@ -7,7 +7,6 @@ namespace DevExpress.XtraEditors
 {
     public enum ImageAlignToText
     {
-        None,
         LeftCenter
     }
 }
@@ -16,13 +15,11 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum BorderStyles
     {
-        Default,
         NoBorder
     }
 
     public enum ButtonPredefines
     {
-        Glyph,
         Combo
     }
 
@@ -34,19 +31,15 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum SearchMode
     {
-        AutoComplete,
         OnlyInPopup
     }
 
-    /// <summary>A button of an editor; the lookup editor shows its drop-down arrow for it.</summary>
+    /// <summary>A button of an editor (the views add Combo ones): the lookup editor's drop-down arrow.</summary>
     public class EditorButton
     {
         public EditorButton(ButtonPredefines kind)
         {
-            Kind = kind;
         }
-
-        public ButtonPredefines Kind { get; set; }
     }
 
     public class EditorButtonCollection : Collection<EditorButton>
@@ -68,11 +61,12 @@ namespace DevExpress.XtraEditors.Controls
             FieldName = fieldName;
         }
 
-        public string FieldName { get; set; }
+        public string FieldName { get; }
 
         public int Width { get; set; } = 20;
 
-        public bool Visible { get; set; } = true;
+        /// <summary>No column is hidden here.</summary>
+        public bool Visible { get; } = true;
     }
 
     public class LookUpColumnInfoCollection : Collection<LookUpColumnInfo>

@@ -13,9 +13,6 @@ namespace DevExpress.XtraGrid.Columns
             SortMode = DataGridViewColumnSortMode.Programmatic;
         }
 
-        /// <summary>The property of the row item that the column shows.</summary>
-        public string FieldName { get; set; }
-
         public string Caption
         {
             get { return HeaderText; }

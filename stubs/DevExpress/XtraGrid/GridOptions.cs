@@ -68,10 +68,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool ShowGroupPanel { get; set; } = true;
 
-        public DefaultBoolean ShowHorizontalLines { get; set; } = DefaultBoolean.Default;
+        public DefaultBoolean ShowHorizontalLines { get; set; }
 
         public bool ShowIndicator { get; set; } = true;
 
-        public DefaultBoolean ShowVerticalLines { get; set; } = DefaultBoolean.Default;
+        public DefaultBoolean ShowVerticalLines { get; set; }
     }
 }

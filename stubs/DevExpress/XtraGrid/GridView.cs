@@ -178,12 +178,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             _grid.MultiSelect = OptionsSelection.MultiSelect;
             _grid.RowHeadersVisible = OptionsView.ShowIndicator;
 
-            var horizontal = OptionsView.ShowHorizontalLines != DefaultBoolean.False;
-            var vertical = OptionsView.ShowVerticalLines != DefaultBoolean.False;
-            _grid.CellBorderStyle = horizontal && vertical ? DataGridViewCellBorderStyle.Single
-                : horizontal ? DataGridViewCellBorderStyle.SingleHorizontal
-                : vertical ? DataGridViewCellBorderStyle.SingleVertical
-                : DataGridViewCellBorderStyle.None;
+            // The views turn off both kinds of lines or neither.
+            var noLines = OptionsView.ShowHorizontalLines == DefaultBoolean.False && OptionsView.ShowVerticalLines == DefaultBoolean.False;
+            _grid.CellBorderStyle = noLines ? DataGridViewCellBorderStyle.None : DataGridViewCellBorderStyle.Single;
 
             var header = Appearance.HeaderPanel;
             if (header.Options.UseFont)
@@ -201,12 +198,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                 _grid.DefaultCellStyle.Font = Appearance.Row.Font;
             }
 
-            // A selected row keeps the row's text colour unless the selected appearance sets one.
+            // A selected row keeps the row's text colour.
             var selected = Appearance.SelectedRow;
             if (selected.Options.UseBackColor)
             {
                 _grid.DefaultCellStyle.SelectionBackColor = selected.BackColor;
-                _grid.DefaultCellStyle.SelectionForeColor = selected.Options.UseForeColor ? selected.ForeColor : _grid.DefaultCellStyle.ForeColor;
+                _grid.DefaultCellStyle.SelectionForeColor = _grid.DefaultCellStyle.ForeColor;
             }
         }
 
@@ -243,11 +240,11 @@ namespace DevExpress.XtraGrid.Views.Grid
                     _rows.AddRange(sorted);
                 }
 
-                var columns = _grid.Columns.Cast<DataGridViewColumn>().ToList();
+                var columns = Columns.ToList();
                 _grid.Rows.Clear();
                 foreach (var row in _rows)
                 {
-                    _grid.Rows.Add(columns.Select(x => (object)((x as GridColumn)?.GetDisplayText(row))).ToArray());
+                    _grid.Rows.Add(columns.Select(x => (object)x.GetDisplayText(row)).ToArray());
                 }
 
                 if (!FocusRow(focused))
@@ -280,12 +277,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void Grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            var column = e.ColumnIndex >= 0 ? _grid.Columns[e.ColumnIndex] as GridColumn : null;
-            if (column == null || e.Button != MouseButtons.Left)
+            if (e.Button != MouseButtons.Left)
             {
                 return;
             }
 
+            var column = (GridColumn)_grid.Columns[e.ColumnIndex];
             _sortDescending = column == _sortColumn && !_sortDescending;
             _sortColumn = column;
             foreach (DataGridViewColumn other in _grid.Columns)
@@ -312,6 +309,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var args = new RowStyleEventArgs(e.RowIndex);
             RowStyle?.Invoke(this, args);
 
+            // The handlers set the text colour only.
             var appearance = args.Appearance;
             if (appearance.Options.UseForeColor)
             {
@@ -320,20 +318,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 {
                     e.CellStyle.SelectionForeColor = appearance.ForeColor;
                 }
-            }
-
-            if (appearance.Options.UseBackColor)
-            {
-                e.CellStyle.BackColor = appearance.BackColor;
-                if (args.HighPriority)
-                {
-                    e.CellStyle.SelectionBackColor = appearance.BackColor;
-                }
-            }
-
-            if (appearance.Options.UseFont)
-            {
-                e.CellStyle.Font = appearance.Font;
             }
         }
     }

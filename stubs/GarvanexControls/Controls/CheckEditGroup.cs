@@ -42,16 +42,12 @@ namespace Garvanex.Controls.Helpers
         {
             _items.Add(new KeyValuePair<CheckBox, T>(checkEdit, value));
             checkEdit.CheckedChanged += CheckEdit_CheckedChanged;
-            if (_hasValue)
-            {
-                UpdateChecks();
-            }
         }
 
         /// <summary>Checks the first editor when none is checked.</summary>
         public void EnsureValue()
         {
-            if (_items.Count > 0 && !_items.Any(x => x.Key.Checked))
+            if (!_items.Any(x => x.Key.Checked))
             {
                 Value = _items[0].Value;
             }

@@ -1,12 +1,10 @@
 // Stands in for the maker's UI library: the base of its composite controls
 // (Garvanex.Controls.BaseUserControls).
 using System.Windows.Forms;
-using Garvanex.Controls.Helpers;
 
 namespace Garvanex.Controls.BaseUserControls
 {
     public class GarvanexBaseUserControl : UserControl
     {
-        public GarvanexControlProperties GarvanexControlProperties { get; } = new GarvanexControlProperties();
     }
 }

@@ -27,20 +27,18 @@ namespace Garvanex.Controls.Controls
             FlatAppearance.BorderSize = 0;
         }
 
-        /// <summary>The images of the states; Image is the one shown.</summary>
+        /// <summary>The images of the states; accepted, no image is drawn.</summary>
         public HeaderIconButtonAppearance Appearance { get; } = new HeaderIconButtonAppearance();
 
+        /// <summary>LeftCenter (the only one): the image at the left, before the text.</summary>
         public ImageAlignToText ImageAlignToText
         {
             get { return _imageAlignToText; }
             set
             {
                 _imageAlignToText = value;
-                if (value == ImageAlignToText.LeftCenter)
-                {
-                    ImageAlign = ContentAlignment.MiddleLeft;
-                    TextImageRelation = TextImageRelation.ImageBeforeText;
-                }
+                ImageAlign = ContentAlignment.MiddleLeft;
+                TextImageRelation = TextImageRelation.ImageBeforeText;
             }
         }
 

@@ -1,9 +1,7 @@
 // Stands in for the maker's UI library: its check editor (Garvanex.Controls.Controls.GarvanexCheckEdit).
 // A CheckBox whose EditValue is Checked and whose caption comes from Properties.Caption.
 using System;
-using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using Garvanex.Controls.Helpers;
 
@@ -43,18 +41,6 @@ namespace Garvanex.Controls.Controls
                 Text = Properties.Caption;
             }
             AutoSize = Properties.AutoWidth;
-            switch (Properties.GlyphAlignment)
-            {
-                case HorzAlignment.Near:
-                    CheckAlign = ContentAlignment.MiddleLeft;
-                    break;
-                case HorzAlignment.Center:
-                    CheckAlign = ContentAlignment.MiddleCenter;
-                    break;
-                case HorzAlignment.Far:
-                    CheckAlign = ContentAlignment.MiddleRight;
-                    break;
-            }
         }
     }
 }

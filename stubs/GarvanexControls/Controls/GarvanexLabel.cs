@@ -43,24 +43,10 @@ namespace Garvanex.Controls.Controls
             }
         }
 
+        /// <summary>The views set the text alignment only.</summary>
         private void ApplyAppearance()
         {
-            if (Appearance.Font != null)
-            {
-                Font = Appearance.Font;
-            }
-            switch (Appearance.TextOptions.HAlignment)
-            {
-                case HorzAlignment.Near:
-                    TextAlign = ContentAlignment.TopLeft;
-                    break;
-                case HorzAlignment.Center:
-                    TextAlign = ContentAlignment.TopCenter;
-                    break;
-                case HorzAlignment.Far:
-                    TextAlign = ContentAlignment.TopRight;
-                    break;
-            }
+            TextAlign = Appearance.TextOptions.HAlignment == HorzAlignment.Center ? ContentAlignment.TopCenter : ContentAlignment.TopLeft;
         }
     }
 }

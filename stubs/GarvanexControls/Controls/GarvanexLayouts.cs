@@ -32,8 +32,6 @@ namespace Garvanex.Controls.Layouts
             Controls.Add(Panel);
         }
 
-        public GarvanexControlProperties GarvanexControlProperties { get; } = new GarvanexControlProperties();
-
         public Panel Panel { get; }
 
         public DockStyle ControlDockStyle

@@ -66,7 +66,7 @@ namespace Garvanex.Controls.Controls
             string text;
             if (e.Index < 0)
             {
-                text = Properties.IsEmptyValue(_editValue) ? Properties.NullText : Properties.NotInListText ?? Properties.NullText;
+                text = _editValue == null ? Properties.NullText : Properties.NotInListText ?? Properties.NullText;
                 color = SystemColors.GrayText;
             }
             else if ((e.State & DrawItemState.ComboBoxEdit) != 0)

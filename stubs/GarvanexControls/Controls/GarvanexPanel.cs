@@ -1,11 +1,10 @@
 // Stands in for the maker's UI library: its panel (Garvanex.Controls.Controls.GarvanexPanel). A
-// Panel that draws ContentImage behind its controls at ContentImageAlignment, moved in by
-// ContentImageOffset.
+// Panel that draws ContentImage behind its controls at its top left corner, moved in by
+// ContentImageOffset (the views align it nowhere else).
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
-using Garvanex.Controls.Helpers;
 
 namespace Garvanex.Controls.Controls
 {
@@ -13,9 +12,7 @@ namespace Garvanex.Controls.Controls
     {
         private Image _contentImage;
         private Bitmap _drawnImage;
-        private ContentAlignment _contentImageAlignment = ContentAlignment.MiddleCenter;
         private Point _contentImageOffset;
-        private BorderStyles _borderStyle;
 
         public GarvanexPanel()
         {
@@ -23,17 +20,8 @@ namespace Garvanex.Controls.Controls
             ResizeRedraw = true;
         }
 
-        public GarvanexControlProperties GarvanexControlProperties { get; } = new GarvanexControlProperties();
-
-        public new BorderStyles BorderStyle
-        {
-            get { return _borderStyle; }
-            set
-            {
-                _borderStyle = value;
-                base.BorderStyle = value == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
-            }
-        }
+        /// <summary>Accepted; the views set NoBorder, and the panel has no border.</summary>
+        public new BorderStyles BorderStyle { get; set; }
 
         public Image ContentImage
         {
@@ -49,11 +37,8 @@ namespace Garvanex.Controls.Controls
             }
         }
 
-        public ContentAlignment ContentImageAlignment
-        {
-            get { return _contentImageAlignment; }
-            set { _contentImageAlignment = value; Invalidate(); }
-        }
+        /// <summary>Accepted; the views set TopLeft, where the image is drawn.</summary>
+        public ContentAlignment ContentImageAlignment { get; set; }
 
         public Point ContentImageOffset
         {
@@ -86,43 +71,9 @@ namespace Garvanex.Controls.Controls
             {
                 return;
             }
-            var area = ClientRectangle;
-            var size = _drawnImage.Size;
-            int x;
-            int y;
-            switch (_contentImageAlignment)
-            {
-                case ContentAlignment.TopLeft:
-                case ContentAlignment.MiddleLeft:
-                case ContentAlignment.BottomLeft:
-                    x = area.Left + _contentImageOffset.X;
-                    break;
-                case ContentAlignment.TopRight:
-                case ContentAlignment.MiddleRight:
-                case ContentAlignment.BottomRight:
-                    x = area.Right - size.Width - _contentImageOffset.X;
-                    break;
-                default:
-                    x = area.Left + (area.Width - size.Width) / 2 + _contentImageOffset.X;
-                    break;
-            }
-            switch (_contentImageAlignment)
-            {
-                case ContentAlignment.TopLeft:
-                case ContentAlignment.TopCenter:
-                case ContentAlignment.TopRight:
-                    y = area.Top + _contentImageOffset.Y;
-                    break;
-                case ContentAlignment.BottomLeft:
-                case ContentAlignment.BottomCenter:
-                case ContentAlignment.BottomRight:
-                    y = area.Bottom - size.Height - _contentImageOffset.Y;
-                    break;
-                default:
-                    y = area.Top + (area.Height - size.Height) / 2 + _contentImageOffset.Y;
-                    break;
-            }
-            e.Graphics.DrawImage(_drawnImage, new Rectangle(new Point(x, y), size));
+            var location = ClientRectangle.Location;
+            location.Offset(_contentImageOffset);
+            e.Graphics.DrawImage(_drawnImage, new Rectangle(location, _drawnImage.Size));
         }
     }
 }

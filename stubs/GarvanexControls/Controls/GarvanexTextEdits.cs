@@ -1,6 +1,5 @@
 // Stands in for the maker's UI library: its text and memo editors (Garvanex.Controls.Controls).
 // TextBoxes whose EditValue is their text, set up by their Properties.
-using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using Garvanex.Controls.Editors.CustomTextEdit;
 

@@ -26,12 +26,9 @@ namespace Garvanex.Controls.Helpers
             properties.DropDownRows = Math.Max(1, Math.Min(count, maxRows));
         }
 
-        /// <summary>The plain look: a list without header, footer or lines, and no null text.</summary>
+        /// <summary>The plain look: no null text (the list has no header, footer or lines anyway).</summary>
         public static void DefaultUi(this RepositoryItemLookUpEdit properties)
         {
-            properties.ShowHeader = false;
-            properties.ShowFooter = false;
-            properties.ShowLines = false;
             properties.NullText = string.Empty;
         }
 
@@ -54,10 +51,9 @@ namespace Garvanex.Controls.Helpers
                 _properties.NotInListText = text;
             }
 
-            /// <summary>Text shown while the value is null or emptyValue.</summary>
+            /// <summary>Text shown while the value is null (the callers' emptyValue is null too).</summary>
             public void HandleEmpty(object emptyValue, string text)
             {
-                _properties.EmptyValue = emptyValue;
                 _properties.NullText = text;
             }
 

@@ -77,7 +77,8 @@ namespace Garvanex.Controls.Helpers
 
         /// <summary>
         /// Each error is a red text laid over the view just below its editor (the view's own
-        /// layout panels are left untouched).
+        /// layout panels are left untouched). The registered editors and every other editor of the
+        /// view that is bound to the data source show their errors.
         /// </summary>
         private void Refresh()
         {

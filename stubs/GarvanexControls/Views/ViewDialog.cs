@@ -2,7 +2,6 @@
 // view model closes.
 using System;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Infrastructure.Bindings;

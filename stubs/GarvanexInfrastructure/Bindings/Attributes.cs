@@ -18,16 +18,14 @@ namespace Garvanex.Infrastructure.Bindings
 
     /// <summary>
     /// false: the property has no notifying setter and reaches the views through UpdateState.
+    /// Only a mark: UpdateState announces every property that changed.
     /// </summary>
     [AttributeUsage(AttributeTargets.Property)]
     public class NotifyPropertyChangedAttribute : Attribute
     {
         public NotifyPropertyChangedAttribute(bool notify)
         {
-            Notify = notify;
         }
-
-        public bool Notify { get; }
     }
 
     /// <summary>The field takes part in ResetChanges/GetHasChanges.</summary>

@@ -1,13 +1,10 @@
 // Stand-in for the maker's view-model library: commands and the options of command bindings.
 using System;
-using System.Collections.Generic;
 
 namespace Garvanex.Infrastructure.Bindings.Commands
 {
     public interface ICommand
     {
-        event EventHandler CanExecuteChanged;
-
         bool CanExecute(object parameter);
 
         void Execute(object parameter);
@@ -24,8 +21,6 @@ namespace Garvanex.Infrastructure.Bindings.Commands
             _execute = execute;
             _canExecute = canExecute;
         }
-
-        public event EventHandler CanExecuteChanged;
 
         /// <summary>Raised by every view model's UpdateState: all command bindings re-query.</summary>
         public static event EventHandler RequerySuggested;
@@ -46,11 +41,6 @@ namespace Garvanex.Infrastructure.Bindings.Commands
             {
                 _execute();
             }
-        }
-
-        public void RaiseCanExecuteChanged()
-        {
-            CanExecuteChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

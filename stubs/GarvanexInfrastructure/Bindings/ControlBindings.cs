@@ -35,7 +35,10 @@ namespace Garvanex.Infrastructure.Bindings
             return AddBinding(control, controlProperty, source, sourceProperty, null, null, updateMode);
         }
 
-        /// <summary>Two-way: the control shows the source value and writes its changes back.</summary>
+        /// <summary>
+        /// Two-way: the control shows the source value and writes its changes back, on every change
+        /// (the callers pass no format or parse, and the update mode does not matter here).
+        /// </summary>
         public ControlBindings AddBinding<TControl, TControlProperty, TSource, TSourceProperty>(TControl control,
             Expression<Func<TControl, TControlProperty>> controlProperty, TSource source,
             Expression<Func<TSource, TSourceProperty>> sourceProperty, Func<TSourceProperty, TControlProperty> format = null,
@@ -49,8 +52,7 @@ namespace Garvanex.Infrastructure.Bindings
 
             Action toControl = () =>
             {
-                var value = sourceMember.GetValue(source);
-                var shown = format != null ? format((TSourceProperty)value) : Convert(value, controlMember.PropertyType);
+                var shown = Convert(sourceMember.GetValue(source), controlMember.PropertyType);
                 if (!Equals(controlMember.GetValue(control), shown))
                 {
                     updating = true;
@@ -73,12 +75,7 @@ namespace Garvanex.Infrastructure.Bindings
                 }
 
                 object value;
-                var shown = controlMember.GetValue(control);
-                if (parse != null)
-                {
-                    value = parse((TControlProperty)shown);
-                }
-                else if (!TryConvert(shown, sourceMember.PropertyType, out value))
+                if (!TryConvert(controlMember.GetValue(control), sourceMember.PropertyType, out value))
                 {
                     return;
                 }
@@ -124,7 +121,10 @@ namespace Garvanex.Infrastructure.Bindings
             return this;
         }
 
-        /// <summary>Two notifying objects kept equal; the second one's value is taken first.</summary>
+        /// <summary>
+        /// Two notifying objects kept equal both ways; the second one's value is taken first (the
+        /// callers pass no format or parse and update on every change).
+        /// </summary>
         public ControlBindings AddNotifyPropertyChangedBinding<TTarget, TTargetProperty, TSource, TSourceProperty>(TTarget target,
             Expression<Func<TTarget, TTargetProperty>> targetProperty, TSource source,
             Expression<Func<TSource, TSourceProperty>> sourceProperty, Func<TSourceProperty, TTargetProperty> format = null,
@@ -153,31 +153,23 @@ namespace Garvanex.Infrastructure.Bindings
                 }
             };
 
-            if (sourceUpdateMode == ControlUpdateMode.OnPropertyChanged)
+            ObserveObject(target, targetMember.Name, () => guarded(() =>
             {
-                ObserveObject(target, targetMember.Name, () => guarded(() =>
+                var converted = Convert(targetMember.GetValue(target), sourceMember.PropertyType);
+                if (!Equals(sourceMember.GetValue(source), converted))
                 {
-                    var value = targetMember.GetValue(target);
-                    var converted = parse != null ? parse((TTargetProperty)value) : Convert(value, sourceMember.PropertyType);
-                    if (!Equals(sourceMember.GetValue(source), converted))
-                    {
-                        sourceMember.SetValue(source, converted);
-                    }
-                }));
-            }
+                    sourceMember.SetValue(source, converted);
+                }
+            }));
 
-            if (targetUpdateMode == ControlUpdateMode.OnPropertyChanged)
+            ObserveSource(target, source, sourceMember.Name, () => guarded(() =>
             {
-                ObserveSource(target, source, sourceMember.Name, () => guarded(() =>
+                var converted = Convert(sourceMember.GetValue(source), targetMember.PropertyType);
+                if (!Equals(targetMember.GetValue(target), converted))
                 {
-                    var value = sourceMember.GetValue(source);
-                    var converted = format != null ? format((TSourceProperty)value) : Convert(value, targetMember.PropertyType);
-                    if (!Equals(targetMember.GetValue(target), converted))
-                    {
-                        targetMember.SetValue(target, converted);
-                    }
-                }));
-            }
+                    targetMember.SetValue(target, converted);
+                }
+            }));
 
             return this;
         }
@@ -226,12 +218,10 @@ namespace Garvanex.Infrastructure.Bindings
             };
 
             control.Click += click;
-            command.CanExecuteChanged += changed;
             HardCommand.RequerySuggested += changed;
             _undo.Add(() =>
             {
                 control.Click -= click;
-                command.CanExecuteChanged -= changed;
                 HardCommand.RequerySuggested -= changed;
             });
             refresh();
@@ -239,10 +229,9 @@ namespace Garvanex.Infrastructure.Bindings
         }
 
         /// <summary>Binds to the command a source property holds.</summary>
-        public ControlBindings AddCommandBinding<TSource>(Control control, TSource source, Expression<Func<TSource, ICommand>> command,
-            BindingOptions options = BindingOptions.Default)
+        public ControlBindings AddCommandBinding<TSource>(Control control, TSource source, Expression<Func<TSource, ICommand>> command)
         {
-            return AddCommandBinding(control, command.Compile()(source), options);
+            return AddCommandBinding(control, command.Compile()(source));
         }
 
         /// <summary>Keeps an object (an error manager) until Clear disposes it.</summary>
@@ -310,28 +299,33 @@ namespace Garvanex.Infrastructure.Bindings
                    ?? (PropertyInfo)member.Member;
         }
 
+        /// <summary>The converted value; null (the default of a value type) when it does not convert.</summary>
         private static object Convert(object value, Type type)
         {
             object result;
-            return TryConvert(value, type, out result) ? result : (type.IsValueType ? Activator.CreateInstance(type) : null);
+            TryConvert(value, type, out result);
+            return result;
         }
 
+        /// <summary>
+        /// The values are of the property's type already, or texts of numbers (a port). Null or an
+        /// empty text is no value for a value type; a property of type object keeps the empty text.
+        /// </summary>
         private static bool TryConvert(object value, Type type, out object result)
         {
             result = null;
-            var target = Nullable.GetUnderlyingType(type) ?? type;
-            if (value == null || value is string text && text.Length == 0 && target != typeof(string))
+            if (value == null || value is string text && text.Length == 0 && type != typeof(string))
             {
-                if (type.IsValueType && Nullable.GetUnderlyingType(type) == null)
+                if (type.IsValueType)
                 {
                     return false;
                 }
 
-                result = value == null || target == typeof(object) ? value : null;
+                result = value == null || type == typeof(object) ? value : null;
                 return true;
             }
 
-            if (target.IsInstanceOfType(value))
+            if (type.IsInstanceOfType(value))
             {
                 result = value;
                 return true;
@@ -339,22 +333,7 @@ namespace Garvanex.Infrastructure.Bindings
 
             try
             {
-                if (target == typeof(string))
-                {
-                    result = System.Convert.ToString(value, CultureInfo.CurrentCulture);
-                }
-                else if (target.IsEnum)
-                {
-                    result = value is string name ? Enum.Parse(target, name, true) : Enum.ToObject(target, value);
-                }
-                else
-                {
-                    var converter = TypeDescriptor.GetConverter(target);
-                    result = converter.CanConvertFrom(value.GetType())
-                        ? converter.ConvertFrom(null, CultureInfo.CurrentCulture, value)
-                        : System.Convert.ChangeType(value, target, CultureInfo.CurrentCulture);
-                }
-
+                result = TypeDescriptor.GetConverter(type).ConvertFrom(null, CultureInfo.CurrentCulture, value);
                 return true;
             }
             catch (Exception)

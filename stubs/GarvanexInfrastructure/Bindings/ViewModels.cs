@@ -71,7 +71,7 @@ namespace Garvanex.Infrastructure.Bindings
 
         public void ResumeUpdates()
         {
-            if (_suspendCount == 0 || --_suspendCount > 0)
+            if (--_suspendCount > 0)
             {
                 return;
             }
@@ -110,10 +110,10 @@ namespace Garvanex.Infrastructure.Bindings
         }
     }
 
+    /// <summary>Every failing rule is shown as an error, whatever its severity.</summary>
     public enum ValidationSeverity
     {
         Error,
-        Warning,
         Alert
     }
 
@@ -213,7 +213,7 @@ namespace Garvanex.Infrastructure.Bindings
             Func<TSource, bool> rule, Func<TSource, string> message, ValidationSeverity severity = ValidationSeverity.Error)
         {
             var name = ((MemberExpression)property.Body).Member.Name;
-            _rules.Add(new ValidationRule(name, () => rule(source()), () => message(source()), severity));
+            _rules.Add(new ValidationRule(name, () => rule(source()), () => message(source())));
         }
 
         /// <summary>Runs every rule; the failing ones become the property errors.</summary>
@@ -275,18 +275,16 @@ namespace Garvanex.Infrastructure.Bindings
 
         private class ValidationRule
         {
-            public ValidationRule(string propertyName, Func<bool> isValid, Func<string> message, ValidationSeverity severity)
+            public ValidationRule(string propertyName, Func<bool> isValid, Func<string> message)
             {
                 PropertyName = propertyName;
                 IsValid = isValid;
                 Message = message;
-                Severity = severity;
             }
 
             public string PropertyName { get; }
             public Func<bool> IsValid { get; }
             public Func<string> Message { get; }
-            public ValidationSeverity Severity { get; }
         }
     }
 
@@ -305,8 +303,6 @@ namespace Garvanex.Infrastructure.Bindings
         string Caption { get; }
 
         bool CanClose { get; }
-
-        event EventHandler<ClosingEventArgs> Closing;
 
         event EventHandler Closed;
 
@@ -334,9 +330,6 @@ namespace Garvanex.Infrastructure.Bindings
             set { SetProperty(ref _canClose, value); }
         }
 
-        /// <summary>True when the model accepted the state of the dialog.</summary>
-        public bool IsAccepted { get; private set; }
-
         /// <summary>Asks the Closing handlers (which may veto), then closes the hosting dialog.</summary>
         public bool Close(bool accepted)
         {
@@ -347,7 +340,6 @@ namespace Garvanex.Infrastructure.Bindings
                 return false;
             }
 
-            IsAccepted = accepted;
             Closed?.Invoke(this, EventArgs.Empty);
             return true;
         }

@@ -19,14 +19,11 @@ namespace Garvanex.Controls.Grids.Helpers
 
     public static class GridViewExtensions
     {
-        /// <summary>The house look: a plain list, no group panel, no row indicator, fixed column order.</summary>
+        /// <summary>The house look: a plain list, no row indicator, fixed column order.</summary>
         public static GridView DefaultUi(this GridView view)
         {
-            view.OptionsView.ShowGroupPanel = false;
             view.OptionsView.ShowIndicator = false;
             view.OptionsCustomization.AllowColumnMoving = false;
-            view.OptionsCustomization.AllowGroup = false;
-            view.OptionsCustomization.AllowFilter = false;
             view.Apply();
             return view;
         }
@@ -40,10 +37,9 @@ namespace Garvanex.Controls.Grids.Helpers
             return view;
         }
 
+        /// <summary>The stand-in grid never edits its rows: nothing to change.</summary>
         public static GridView Readonly(this GridView view)
         {
-            view.OptionsBehavior.Editable = false;
-            view.OptionsBehavior.ReadOnly = true;
             return view;
         }
 
@@ -79,12 +75,10 @@ namespace Garvanex.Controls.Grids.Helpers
             return column;
         }
 
+        /// <summary>Center centres the cells and the caption; Near leaves them at the left.</summary>
         public static GridColumn AlignText(this GridColumn column, HorzAlignment alignment)
         {
-            var aligned = alignment == HorzAlignment.Near ? DataGridViewContentAlignment.MiddleLeft
-                : alignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter
-                : alignment == HorzAlignment.Far ? DataGridViewContentAlignment.MiddleRight
-                : DataGridViewContentAlignment.NotSet;
+            var aligned = alignment == HorzAlignment.Center ? DataGridViewContentAlignment.MiddleCenter : DataGridViewContentAlignment.NotSet;
             column.DefaultCellStyle.Alignment = aligned;
             column.HeaderCell.Style.Alignment = aligned;
             return column;

@@ -31,8 +31,6 @@ namespace Garvanex.Views.Grids
             {
                 Caption = caption,
                 Width = width,
-                FieldName = ((MemberExpression)property.Body).Member.Name,
-                Name = ((MemberExpression)property.Body).Member.Name,
                 ValueGetter = x => x is TItem ? (object)getter((TItem)x) : null
             };
         }

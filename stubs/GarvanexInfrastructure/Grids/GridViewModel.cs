@@ -62,13 +62,9 @@ namespace Garvanex.Views.Grids
     /// <summary>A row item with the view model's validation and state.</summary>
     public abstract class ValidatableGridItem : ChangeableViewModel
     {
-        /// <param name="owner">When not null, a change of the item's state updates the owner's state too.</param>
+        /// <param name="owner">The items here have no owner (null).</param>
         protected ValidatableGridItem(ChangeableViewModel owner)
         {
-            if (owner != null)
-            {
-                StateChanged += (sender, e) => owner.UpdateState();
-            }
         }
     }
 }

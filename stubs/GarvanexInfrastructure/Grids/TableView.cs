@@ -33,12 +33,7 @@ namespace Garvanex.Views.Grids
         {
             base.BindViewModel();
 
-            var model = ViewModel as IGridViewModel;
-            if (model == null)
-            {
-                return;
-            }
-
+            var model = (IGridViewModel)ViewModel;
             _gridView.DataSource = model.Items;
             // The model's current item stays current if it is listed; otherwise the focused row
             // becomes current.
@@ -57,11 +52,7 @@ namespace Garvanex.Views.Grids
 
         private void GridView_FocusedRowChanged(object sender, EventArgs e)
         {
-            var model = ViewModel as IGridViewModel;
-            if (model != null)
-            {
-                model.Current = _gridView.GetFocusedRow();
-            }
+            ((IGridViewModel)ViewModel).Current = _gridView.GetFocusedRow();
         }
     }
 }

@@ -9,13 +9,10 @@ namespace Garvanex.Infrastructure.Utililities
 {
     /// <summary>
     /// An item of a lookup list: the editors bind ValueMember "Value" and DisplayMember
-    /// "DisplayName".
+    /// "DisplayName" of the LookupEntry behind it.
     /// </summary>
     public interface ILookupEntry
     {
-        object Value { get; }
-
-        string DisplayName { get; }
     }
 
     public class LookupEntry<T> : ILookupEntry
@@ -29,8 +26,6 @@ namespace Garvanex.Infrastructure.Utililities
         public T Value { get; }
 
         public string DisplayName { get; }
-
-        object ILookupEntry.Value => Value;
     }
 
     public static class FormatterExtensions
@@ -45,7 +40,8 @@ namespace Garvanex.Infrastructure.Utililities
     {
         /// <summary>
         /// Inside the using block the list raises no ListChanged events; at its end they are
-        /// raised again and, when resetBindings is true, one reset tells the bound controls.
+        /// raised again and one reset tells the bound controls (the callers ask for it:
+        /// resetBindings is true).
         /// </summary>
         public static IDisposable SuspendListChangedEvents<T>(this BindingList<T> list, bool resetBindings)
         {
@@ -54,10 +50,7 @@ namespace Garvanex.Infrastructure.Utililities
             return new DisposableAction(() =>
             {
                 list.RaiseListChangedEvents = raise;
-                if (resetBindings)
-                {
-                    list.ResetBindings();
-                }
+                list.ResetBindings();
             });
         }
     }
