@@ -15,8 +15,8 @@ namespace Garvanex.Wizards.ActivationWizard
     public class RemoveOnlineRemovedView : ActivationWizardStepView
     {
         private IContainer components = null;
-        private Garvanex.Controls.UserControls.GarvanexViewHeaderControl _header;
-        private Garvanex.Controls.UserControls.GarvanexViewFooterControl _footer;
+        private Controls.UserControls.GarvanexViewHeaderControl _header;
+        private Controls.UserControls.GarvanexViewFooterControl _footer;
         protected internal global::Garvanex.Controls.Layouts.GarvanexTableLayoutPanel _bottomTableLayout;
         protected global::Garvanex.Controls.Layouts.GarvanexFlowLayoutPanel RightCommandPanel;
         protected GarvanexSimpleButton _exit;
@@ -56,7 +56,7 @@ namespace Garvanex.Wizards.ActivationWizard
         {
             this.components = new System.ComponentModel.Container();
             var resources = new ComponentResourceManager(typeof(RemoveOnlineRemovedView));
-            this._footer = new Garvanex.Controls.UserControls.GarvanexViewFooterControl();
+            this._footer = new Controls.UserControls.GarvanexViewFooterControl();
             this._bottomTableLayout = new Controls.Layouts.GarvanexTableLayoutPanel();
             this.RightCommandPanel = new Controls.Layouts.GarvanexFlowLayoutPanel();
             this._exit = new Controls.Controls.GarvanexSimpleButton();
@@ -65,7 +65,7 @@ namespace Garvanex.Wizards.ActivationWizard
             this._caption = new Controls.Controls.GarvanexLabel();
             this._info = new Controls.Controls.GarvanexLabel();
             this._restart = new Controls.Controls.GarvanexSimpleButton();
-            this._header = new Garvanex.Controls.UserControls.GarvanexViewHeaderControl();
+            this._header = new Controls.UserControls.GarvanexViewHeaderControl();
             this._footer.Panel.SuspendLayout();
             this._footer.SuspendLayout();
             this._bottomTableLayout.SuspendLayout();
