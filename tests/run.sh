@@ -7,7 +7,8 @@ dotnet build tests/Tests.csproj -v q -nologo || exit 1
 dotnet build stubs/ActivationServer/ActivationServer.csproj -v q -nologo || exit 1
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 log=$(mktemp)
-xvfb-run -a mono "${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+# -noreset: the server does not reset when a program run of a test ends, so the next connection is not refused.
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" mono "${packages%/}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
     tests/bin/Debug/net48/Tests.dll -noshadow 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 summary=$(grep -E "Total: [0-9]+" "$log" | tail -1)
