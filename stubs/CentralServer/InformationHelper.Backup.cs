@@ -1,6 +1,7 @@
 // Stand-in for the central server's client API (InformationHelper): backups of the data folder's
 // group files as zip packages (.lxb) with a metadata entry backup.xml, and their restore.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
@@ -17,6 +18,12 @@ namespace CentralServer
         /// The version written into backups; older minor versions of the same major are restorable.
         /// </summary>
         private static readonly Version BackupVersion = new Version(1, 0, 0, 0);
+
+        /// <summary>
+        /// A serializer made with its own root is not cached by the framework, which would build
+        /// it again for every package read.
+        /// </summary>
+        private static readonly ConcurrentDictionary<Type, XmlSerializer> MetadataSerializers = new ConcurrentDictionary<Type, XmlSerializer>();
 
         public static string GetBackupDirectory()
         {
@@ -180,7 +187,7 @@ namespace CentralServer
 
         private static XmlSerializer GetMetadataSerializer(Type type)
         {
-            return new XmlSerializer(type, new XmlRootAttribute("Backup"));
+            return MetadataSerializers.GetOrAdd(type, x => new XmlSerializer(x, new XmlRootAttribute("Backup")));
         }
 
         private static T ReadMetadata<T>(ZipArchive package, string path) where T : BackupResultData
