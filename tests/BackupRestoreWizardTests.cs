@@ -72,6 +72,8 @@ namespace Garvanex.Wizards.Tests
                 File.WriteAllText(data.Path("Events.dat"), "old");
                 Directory.CreateDirectory(data.Path("Backups"));
                 Assert.Equal(0, data.Run("/backup", "/output", data.Path("Backups/point.lxb")));
+                File.WriteAllText(data.Path("Events.dat"), "newer");
+                Assert.Equal(0, data.Run("/backup", "/output", data.Path("Backups/newer.lxb")));
                 File.WriteAllText(data.Path("Events.dat"), "new");
 
                 var viewModel = new BackupRestoreViewModel();
@@ -81,15 +83,18 @@ namespace Garvanex.Wizards.Tests
                     Ui.Click(dialog, "_next");
                     Assert.Equal(BackupRestoreStepKind.RestorePoints, Page(viewModel));
                     Ui.WaitFor(() => viewModel.RestoreViewModel.RestorePointsViewModel.Current != null);
+                    // The user picks the second row, the older point (newest first).
+                    var grid = Ui.Find<Control>(dialog, "_restorePointsTableView").Controls.OfType<DataGridView>().First();
+                    grid.CurrentCell = grid.Rows[1].Cells[0];
                     Ui.Click(dialog, "_next");
                     Assert.Equal(BackupRestoreStepKind.RestoreOptions, Page(viewModel));
                     Ui.Click(dialog, "_next");
-                    
+
                     Ui.WaitFor(() => Equals(Page(viewModel), BackupRestoreStepKind.RestoreSuccess));
                 }
 
                 Assert.Equal("old", File.ReadAllText(data.Path("Events.dat")));
-                Assert.Equal(2, Directory.GetFiles(data.Path("Backups")).Length);
+                Assert.Equal(3, Directory.GetFiles(data.Path("Backups")).Length);
             }
         }
 

@@ -373,6 +373,8 @@ namespace Garvanex.Wizards.BackupRestore
             // SaveFileDialog has already asked about overwriting, so a file picked here is not
             // asked about again. Editing Filename by hand afterwards keeps this flag.
             _ignoreFileExists = File.Exists(Filename);
+
+            UpdateState();
         }
 
         private void ProcessTask(Task<BackupResultData> task)

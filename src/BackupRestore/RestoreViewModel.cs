@@ -432,7 +432,7 @@ namespace Garvanex.Wizards.BackupRestore
             }
             catch
             {
-                DialogUtils.ShowError(Properties.Resources.RestoreViewModel_ExecuteSelectFileCommand_Error_occured_while_reading_file);
+                DialogUtils.ShowError(string.Format(Properties.Resources.RestoreViewModel_ExecuteSelectFileCommand_Error_occured_while_reading_file, dialog.FileName));
                 return;
             }
 

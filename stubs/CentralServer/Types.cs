@@ -61,7 +61,7 @@ namespace CentralServer
                 case ErrorCodes.ErrorCodes_Success:
                     return "The operation completed successfully.";
                 case ErrorCodes.ErrorCodes_FileNotFound:
-                    return "The product is not installed: the installation file was not found.";
+                    return "The system cannot find the file specified.";
                 case ErrorCodes.ErrorCodes_ObjectNotFound:
                     return "The object was not found in the configuration database.";
                 case ErrorCodes.ErrorCodes_InvalidLicense:

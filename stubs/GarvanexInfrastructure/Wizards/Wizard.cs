@@ -172,12 +172,7 @@ namespace Garvanex.Views.Wizards
                 return;
             }
 
-            var attribute = kind.GetType().GetField(kind.ToString())?.GetCustomAttribute<ViewAttribute>();
-            if (attribute == null)
-            {
-                throw new InvalidOperationException("No view for the step " + kind);
-            }
-
+            var attribute = kind.GetType().GetField(kind.ToString()).GetCustomAttribute<ViewAttribute>();
             _viewKind = kind;
             var view = (GarvanexXtraView)Activator.CreateInstance(attribute.ViewType);
             if (_view == null)
@@ -200,8 +195,10 @@ namespace Garvanex.Views.Wizards
 
             if (_view != null)
             {
-                Controls.Remove(_view);
+                // Disposed (so unbound) before it is taken off: a grid taken off resets its
+                // current row, which would otherwise reach the view model.
                 _view.Dispose();
+                Controls.Remove(_view);
             }
 
             _view = view;
