@@ -117,6 +117,18 @@ namespace Garvanex.Wizards.Tests
         }
 
         [Fact]
+        public void QuietSetup_OfAGlobalServer_NeedsNoPublicAddress()
+        {
+            using (var data = new DataFolder("csProductGlobal"))
+            {
+                Assert.Equal(0, data.Run("/configureserver", "/quiet", "/port", "60800"));
+
+                Assert.Contains("<Port>60800</Port>", File.ReadAllText(data.Path("LocalConfig.xml")));
+                Assert.Contains("<VmsPort>60800</VmsPort>", File.ReadAllText(data.Path("ConfigurationDB.xml")));
+            }
+        }
+
+        [Fact]
         public void QuietSetup_UpgradesAnOldDatabaseFirst()
         {
             using (var data = new DataFolder())

@@ -28,7 +28,11 @@ namespace Garvanex.Wizards.Tests
                     Assert.False(File.Exists(data.Path("LocalConfig.xml")));
 
                     Ui.Find<GarvanexTextEdit>(dialog, "_name").EditValue = " Main ";
-                    Ui.Find<GarvanexTextEdit>(dialog, "_port").EditValue = "61000";
+                    var port = Ui.Find<GarvanexTextEdit>(dialog, "_port");
+                    port.EditValue = "61000";
+                    port.EditValue = "abc";
+                    dialog.ValidateChildren();
+                    Assert.Equal("61000", port.EditValue);
                     Ui.Click(dialog, "_ok");
                     Ui.WaitFor(() => viewModel.StepKind == ServerSetupWizardStepViewKind.ServerSetupCompleted);
                 }

@@ -39,9 +39,9 @@ namespace Garvanex.Wizards.ServerSetupWizard
             AddValidationRule(() => Port, () => this, x => x.StepKind != ServerSetupWizardStepViewKind.ServerSetup || x.Port.IsValidPort() && x.Port != 0, x => Properties.Resources.ServerSetupWizardViewModel_ValidationRule_Port_OutOfRange);
             // Adapter and internet address are required only when the server is not yet
             // configured. The internet address is checked only for editions with a connection and
-            // only when ConnectionType is LanInternet.
+            // only when ConnectionType is LanInternet; an empty address passes.
             AddValidationRule(() => Adapter, () => this, x => x.StepKind != ServerSetupWizardStepViewKind.ServerSetup || IsConfigured || x.Adapter != null, x => Properties.Resources.ServerSetupWizardViewModel_ValidationRule_Adapter_Empty);
-            AddValidationRule(() => InternetIp, () => this, x => x.StepKind != ServerSetupWizardStepViewKind.ServerSetup || IsConfigured || !HasConnection || ConnectionType != ConnectionType.LanInternet || (x.InternetIp != null && x.InternetIp.IsValidHostName()), x => Properties.Resources.ServerSetupWizardViewModel_ValidationRule_InternetIp_IsInvalid);
+            AddValidationRule(() => InternetIp, () => this, x => x.StepKind != ServerSetupWizardStepViewKind.ServerSetup || IsConfigured || !HasConnection || ConnectionType != ConnectionType.LanInternet || (string.IsNullOrEmpty(x.InternetIp) || x.InternetIp.IsValidHostName()), x => Properties.Resources.ServerSetupWizardViewModel_ValidationRule_InternetIp_IsInvalid);
             Initialize();
         }
         #endregion

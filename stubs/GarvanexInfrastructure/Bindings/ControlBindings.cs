@@ -98,7 +98,15 @@ namespace Garvanex.Infrastructure.Bindings
             {
                 Targets.Remove(asControl);
                 Targets.Add(asControl, new BindingTarget { Source = source, PropertyName = sourceMember.Name });
-                _undo.Add(() => Targets.Remove(asControl));
+                // As Windows Forms binding does, a control that is left shows the source's value
+                // again, so a text that did not convert is replaced by the value in force.
+                EventHandler validated = (sender, e) => toControl();
+                asControl.Validated += validated;
+                _undo.Add(() =>
+                {
+                    Targets.Remove(asControl);
+                    asControl.Validated -= validated;
+                });
             }
 
             ObserveSource(control, source, sourceMember.Name, toControl);
