@@ -449,7 +449,7 @@ namespace Garvanex.Wizards.ActivationWizard
         {
             var dialog = new OpenFileDialog
             {
-                InitialDirectory = Convert.ToString(Environment.SpecialFolder.Personal),
+                InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal),
                 Filter = Resources.LicenseActivationWizardViewModel_ExecuteSelectLicenseFileCommand_Filter,
                 FilterIndex = 1
             };
@@ -664,7 +664,7 @@ namespace Garvanex.Wizards.ActivationWizard
         {
             var dialog = new SaveFileDialog
             {
-                InitialDirectory = Convert.ToString(Environment.SpecialFolder.Personal),
+                InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal),
                 Filter = "Binary data file (*.bin)|*.bin|All Files (*.*)|*.*",
                 FilterIndex = 1,
                 FileName = Resources.LicenseActivationWizardViewModel_SaveSystemData_DefaultFileName

@@ -1,5 +1,6 @@
 // Stands in for the maker's UI library: its text and memo editors (Garvanex.Controls.Controls).
 // TextBoxes whose EditValue is their text, set up by their Properties.
+using System;
 using DevExpress.XtraEditors.Repository;
 using Garvanex.Controls.Editors.CustomTextEdit;
 
@@ -50,6 +51,18 @@ namespace Garvanex.Controls.Controls
         {
             base.ApplyProperties();
             ScrollBars = Properties.ScrollBars;
+        }
+
+        /// <summary>
+        /// Mono keeps a text set before the handle exists wrapped at a new TextBox's default width
+        /// when the handle is made in a shown parent (a wizard page is bound before it is added);
+        /// wrapping it again fits it to the editor's width.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            WordWrap = false;
+            WordWrap = true;
         }
     }
 }
