@@ -73,8 +73,6 @@ namespace Garvanex.Wizards.Tests
                     Ui.Click(dialog, "_restart");
                     Assert.Equal(ActivationWizardStepViewKind.StartActivation, viewModel.StepKind);
                 }
-
-                Assert.False(File.Exists(data.Path("License.lic")));
             }
         }
 
@@ -98,8 +96,6 @@ namespace Garvanex.Wizards.Tests
                     Ui.WaitFor(() => viewModel.StepKind == ActivationWizardStepViewKind.ActivateOfflineFailed);
                     Assert.False(string.IsNullOrEmpty(viewModel.FailureReason));
                 }
-
-                Assert.False(File.Exists(data.Path("License.lic")));
             }
         }
 

@@ -13,24 +13,16 @@ namespace ActivationServer
 {
     public static class Program
     {
-        private static readonly TimeSpan IdleTimeout = TimeSpan.FromMinutes(10);
-
         public static int Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 8765;
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
-            Console.WriteLine("Activation server stand-in listening on 127.0.0.1:{0} (stops after {1} idle, or Ctrl+C)", port, IdleTimeout);
+            Console.WriteLine("Activation server stand-in listening on 127.0.0.1:{0} (Ctrl+C stops it)", port);
 
             while (true)
             {
-                var accept = listener.AcceptTcpClientAsync();
-                if (!accept.Wait(IdleTimeout))
-                {
-                    break;
-                }
-
-                using (var client = accept.Result)
+                using (var client = listener.AcceptTcpClient())
                 {
                     try
                     {
@@ -42,9 +34,6 @@ namespace ActivationServer
                     }
                 }
             }
-
-            listener.Stop();
-            return 0;
         }
 
         private static void Answer(NetworkStream stream)

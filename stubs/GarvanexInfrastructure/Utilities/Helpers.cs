@@ -29,13 +29,7 @@ namespace Garvanex.Infrastructure.Bindings
         /// </summary>
         public static IDictionary<string, string> GetTable()
         {
-            return new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
-            {
-                { "CompanyName", "Vendor" },
-                { "ProductName", "Central Server" },
-                { "DefaultServerName", "[ProductName]" },
-                { "DefaultGlobalServerName", "Global [ProductName]" },
-            };
+            return new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         }
     }
 
