@@ -34,6 +34,10 @@ namespace Garvanex.Wizards.Tests
                     viewModel.BackupViewModel.Filename = data.Path("mine.lxb");
                     Ui.Click(dialog, "_next");
                     Ui.WaitFor(() => Equals(Page(viewModel), BackupRestoreStepKind.BackupSuccess));
+
+                    // Restart while the flow is still Backup starts the wizard again.
+                    viewModel.RestartCommand.Execute(null);
+                    Assert.Equal(BackupRestoreStepKind.Start, Page(viewModel));
                 }
 
                 Assert.True(File.Exists(data.Path("mine.lxb")));
@@ -95,6 +99,29 @@ namespace Garvanex.Wizards.Tests
 
                 Assert.Equal("old", File.ReadAllText(data.Path("Events.dat")));
                 Assert.Equal(3, Directory.GetFiles(data.Path("Backups")).Length);
+            }
+        }
+
+        [Fact]
+        public void FailedRestore_ShowsTheRestoreFailedPage()
+        {
+            using (var data = new DataFolder())
+            {
+                data.SetUp();
+                Assert.Equal(0, data.Run("/backup", "/output", data.Path("Backups/point.lxb")));
+                var viewModel = new BackupRestoreViewModel();
+                using (var dialog = Ui.Open(new BackupRestoreDialogView { ViewModel = viewModel }))
+                {
+                    viewModel.FlowKind = FlowKind.Restore;
+                    Ui.Click(dialog, "_next");
+                    Ui.WaitFor(() => viewModel.RestoreViewModel.RestorePointsViewModel.Current != null);
+                    Ui.Click(dialog, "_next");
+                    File.WriteAllText(data.Path("Backups/point.lxb"), "not a package");
+                    Ui.Click(dialog, "_next");
+
+                    Ui.WaitFor(() => Equals(Page(viewModel), BackupRestoreStepKind.RestoreFailed));
+                    Assert.StartsWith("Restore has failed:", Ui.Find<Label>(dialog, "_description").Text);
+                }
             }
         }
 

@@ -193,8 +193,9 @@ namespace Garvanex.Wizards.BackupRestore
 
         private void ExecuteRestartCommand()
         {
-            // When the flow is already Backup, this does nothing (see the FlowKind setter).
-            FlowKind = FlowKind.Backup;
+            // Restart also starts again when the flow is already Backup (the FlowKind setter
+            // alone would do nothing then).
+            Restart(FlowKind.Backup);
         }
 
         /// <summary>

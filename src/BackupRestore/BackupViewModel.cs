@@ -89,6 +89,9 @@ namespace Garvanex.Wizards.BackupRestore
 
             set
             {
+                // A name not picked in the save dialog is asked about again before it is
+                // overwritten.
+                _ignoreFileExists = false;
                 SetField2(ref _filename, value);
             }
         }
@@ -371,7 +374,7 @@ namespace Garvanex.Wizards.BackupRestore
 
             Filename = dialog.FileName;
             // SaveFileDialog has already asked about overwriting, so a file picked here is not
-            // asked about again. Editing Filename by hand afterwards keeps this flag.
+            // asked about again. Setting Filename in any other way clears this flag.
             _ignoreFileExists = File.Exists(Filename);
 
             UpdateState();
@@ -401,7 +404,7 @@ namespace Garvanex.Wizards.BackupRestore
 
                 if (task.IsFaulted)
                 {
-                    _parent.ErrorCode = task.Exception?.HResult ?? 0;
+                    _parent.ErrorCode = task.Exception?.InnerException?.HResult ?? 0;
                     _parent.Restart(FlowKind.BackupFailed);
                     return;
                 }

@@ -21,7 +21,7 @@ namespace Garvanex.Wizards.BackupRestore
             ControlBindings.AddCommandBinding(_restart, BackupRestoreViewModel.RestartCommand);     
             // Each ErrorCode change rewrites the description: the code passes through the shared
             // result formatter, then fills the format string.
-            ControlBindings.AddOneWayBinding(_description, c => c.Text, BackupRestoreViewModel, i => i.ErrorCode, x => string.Format( Resources.BackupFailedViewl_Backup_failed_format,x.FormatWith(UiGlobals.FormaterCollection.ResultFormatter)));
+            ControlBindings.AddOneWayBinding(_description, c => c.Text, BackupRestoreViewModel, i => i.ErrorCode, x => string.Format( Resources.RestoreFailedView_Restore_failed_format,x.FormatWith(UiGlobals.FormaterCollection.ResultFormatter)));
         }
     }
 }

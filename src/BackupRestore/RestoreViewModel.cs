@@ -485,7 +485,7 @@ namespace Garvanex.Wizards.BackupRestore
 
                 if (task.IsFaulted)
                 {
-                    _parent.ErrorCode = task.Exception?.HResult ?? 0;
+                    _parent.ErrorCode = task.Exception?.InnerException?.HResult ?? 0;
                     _parent.Restart(FlowKind.RestoreFailed);
                     return;
                 }

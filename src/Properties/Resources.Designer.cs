@@ -3086,6 +3086,16 @@ namespace Garvanex.Wizards.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Restore has failed:
+        ///{0}.
+        /// </summary>
+        internal static string RestoreFailedView_Restore_failed_format {
+            get {
+                return ResourceManager.GetString("RestoreFailedView_Restore_failed_format", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Audit.
         /// </summary>
         internal static string RestorePointesTableView_AuditColumnName {
