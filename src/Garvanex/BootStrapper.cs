@@ -190,14 +190,20 @@ namespace Garvanex
         }
 
         /// <summary>
-        /// Upgrade carries over the settings from an earlier install. If that fails, the settings
-        /// are reset to their defaults so that startup can go on.
+        /// Upgrade carries over the settings from an earlier install, once: on the first start of
+        /// this version. If that fails, the settings are reset to their defaults so that startup
+        /// can go on.
         /// </summary>
         private void InitializeSettings()
         {
             try
             {
-                global::Garvanex.Wizards.Properties.Settings.Default.Upgrade();
+                if (global::Garvanex.Wizards.Properties.Settings.Default.UpgradeRequired)
+                {
+                    global::Garvanex.Wizards.Properties.Settings.Default.Upgrade();
+                    global::Garvanex.Wizards.Properties.Settings.Default.UpgradeRequired = false;
+                    global::Garvanex.Wizards.Properties.Settings.Default.Save();
+                }
             }
             catch (Exception)
             {

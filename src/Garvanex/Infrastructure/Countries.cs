@@ -207,7 +207,7 @@ namespace Garvanex.Infrastructure
                 { 155, Wizards.Properties.Resources.Globals_Countries_Niue, 3 },
                 { 156, Wizards.Properties.Resources.Globals_Countries_Norfolk_Island, 3 },
                 { 157, Wizards.Properties.Resources.Globals_Countries_North_Korea, 2 },
-                { 158, Wizards.Properties.Resources.Globals_Countries_Northern_Mariana_Islands, 2 },
+                { 158, Wizards.Properties.Resources.Globals_Countries_Northern_Mariana_Islands, 3 },
                 { 159, Wizards.Properties.Resources.Globals_Countries_Norway, 5 },
                 { 160, Wizards.Properties.Resources.Globals_Countries_Oman, 6 },
                 { 161, Wizards.Properties.Resources.Globals_Countries_Pakistan, 2 },
