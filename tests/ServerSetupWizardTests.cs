@@ -64,7 +64,7 @@ namespace Garvanex.Wizards.Tests
         [Fact]
         public void LanInternetConnection_NeedsAValidPublicAddress()
         {
-            using (new DataFolder("csProductGlobal"))
+            using (var data = new DataFolder("csProductGlobal"))
             {
                 var viewModel = new ServerSetupWizardViewModel();
                 using (var dialog = Ui.Open(new ServerSetupWizardDialogView { ViewModel = viewModel }))
@@ -78,7 +78,14 @@ namespace Garvanex.Wizards.Tests
                     Application.DoEvents();
                     Assert.False(dialog.Controls.Find("_internetIp", true)[0].Visible);
                     Assert.True(viewModel.Validate());
+
+                    // A Lan-only connection keeps no public address.
+                    viewModel.ConnectionType = ConnectionType.Lan;
+                    Ui.Click(dialog, "_ok");
+                    Ui.WaitFor(() => viewModel.StepKind == ServerSetupWizardStepViewKind.ServerSetupCompleted);
                 }
+
+                Assert.DoesNotContain("not a host!", File.ReadAllText(data.Path("ConfigurationDB.xml")));
             }
         }
 

@@ -41,8 +41,10 @@ namespace Garvanex.Wizards.ServerSetupWizard
         #region Opened code "Method 'InitializeView'"
         void IInitializeView.InitializeView(Size proposedSize, Size maximumSize)
         {
-            var documentViewField = new ServerSetupEditView();
-            _initialSize = documentViewField.GetPreferredSize(Size.Empty);
+            using (var documentViewField = new ServerSetupEditView())
+            {
+                _initialSize = documentViewField.GetPreferredSize(Size.Empty);
+            }
 
             Size = _initialSize;
             MinimumSize = _initialSize;

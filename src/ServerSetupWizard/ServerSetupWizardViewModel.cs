@@ -459,7 +459,8 @@ namespace Garvanex.Wizards.ServerSetupWizard
                 else
                 {
                     ip = adapter.IpAddressWithMask;
-                    remoteIp = InternetIp;
+                    // The public address is shown, checked and kept only for Lan/Internet.
+                    remoteIp = ConnectionType == ConnectionType.LanInternet ? InternetIp : null;
                 }
 
                 // The connection is named after the server, e.g. "Main" gives "Main network". It
