@@ -2,6 +2,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Xml.Linq;
+using Garvanex.Wizards.Infrastructure.Tools;
 using Xunit;
 
 namespace Garvanex.Wizards.Tests
@@ -140,6 +141,18 @@ namespace Garvanex.Wizards.Tests
                 Assert.Equal(0, data.Run("/configureserver", "/quiet"));
 
                 Assert.Contains("<SchemaVersion>2<", File.ReadAllText(database));
+            }
+        }
+
+        [Fact]
+        public void Upgrade_OfAnUnreadableDatabase_Fails()
+        {
+            using (var data = new DataFolder())
+            {
+                data.SetUp();
+                File.WriteAllText(data.Path("ConfigurationDB.xml"), "not a database");
+
+                Assert.ThrowsAny<System.Exception>(() => ServerManager.Upgrade(false));
             }
         }
 

@@ -34,8 +34,9 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		{
 			_showUi = showUi;
 			// Must be constructed on the UI thread. All view-model updates from the worker task
-			// are sent through this context.
-			_synchronizationContext = SynchronizationContext.Current;
+			// are sent through this context. Without a dialog the UI thread only waits for the
+			// task, so a plain context runs them on the worker instead.
+			_synchronizationContext = showUi ? SynchronizationContext.Current : new SynchronizationContext();
 		}
 
 		public bool StartServices()
@@ -273,6 +274,8 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 					.ContinueWith(x =>
 					{
 						SynchronizationContextExtensions.Send(_synchronizationContext, () => _viewModel.Close(false));
+						// A failed stop or upgrade reaches the caller.
+						x.GetAwaiter().GetResult();
 					});
 
 				if (_showUi)
@@ -283,7 +286,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 					DialogUtils.ShowDialog(form);
 				}
 
-				task.Wait();
+				task.GetAwaiter().GetResult();
 			}
 			finally
 			{

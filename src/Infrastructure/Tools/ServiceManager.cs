@@ -97,6 +97,9 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		[DllImport("advapi32.dll", EntryPoint = "QueryServiceConfig", CharSet = CharSet.Auto, SetLastError = true)]
 		private static extern int QueryServiceConfig(IntPtr service, IntPtr queryServiceConfig, int bufferSize, ref int bytesNeeded);
 
+		[DllImport("advapi32.dll", EntryPoint = "CloseServiceHandle", SetLastError = true)]
+		private static extern bool CloseServiceHandle(IntPtr handle);
+
 		#endregion
 
 		private readonly IList<ServiceController> _services = new List<ServiceController>();
@@ -321,6 +324,8 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 					{
 						return controller;
 					}
+
+					controller.Dispose();
 				}
 				catch (Exception)
 				{
@@ -443,47 +448,61 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 				throw new Win32Exception();
 			}
 
-			var service = OpenService(scManager, serviceName, (int)ServiceAccess.QUERY_CONFIG);
-			if (service == IntPtr.Zero)
+			// Both handles are closed again, whether the query succeeds or throws.
+			var service = IntPtr.Zero;
+			try
 			{
-				throw new Win32Exception();
+				service = OpenService(scManager, serviceName, (int)ServiceAccess.QUERY_CONFIG);
+				if (service == IntPtr.Zero)
+				{
+					throw new Win32Exception();
+				}
+
+				// The first call passes no buffer, to learn the size needed. The nonzero start value
+				// lets a failure that sets bytesNeeded to 0 be told apart from the expected "buffer
+				// too small" result.
+				var bytesNeeded = 5;
+				var queryConfigCall = QueryServiceConfig(service, IntPtr.Zero, 0, ref bytesNeeded);
+				if (queryConfigCall == 0 && bytesNeeded == 0)
+				{
+					throw new Win32Exception();
+				}
+
+				var memory = Marshal.AllocCoTaskMem(bytesNeeded);
+				queryConfigCall = QueryServiceConfig(service, memory, bytesNeeded, ref bytesNeeded);
+				if (queryConfigCall == 0)
+				{
+					throw new Win32Exception();
+				}
+
+				// The string pointers point inside the same buffer, so they are copied to managed
+				// strings before the memory is freed.
+				var configStruct = (QueryServiceConfigStruct)(Marshal.PtrToStructure(memory, typeof(QueryServiceConfigStruct)));
+				var info = new ServiceInfo
+				{
+					binaryPathName = Marshal.PtrToStringAuto(configStruct.binaryPathName),
+					dependencies = Marshal.PtrToStringAuto(configStruct.dependencies),
+					displayName = Marshal.PtrToStringAuto(configStruct.displayName),
+					loadOrderGroup = Marshal.PtrToStringAuto(configStruct.loadOrderGroup),
+					startName = Marshal.PtrToStringAuto(configStruct.startName),
+					errorControl = configStruct.errorControl,
+					serviceType = configStruct.serviceType,
+					startType = (StartupType)configStruct.startType,
+					tagID = configStruct.tagID
+				};
+
+				Marshal.FreeCoTaskMem(memory);
+				return info;
 			}
-
-			// The first call passes no buffer, to learn the size needed. The nonzero start value
-			// lets a failure that sets bytesNeeded to 0 be told apart from the expected "buffer
-			// too small" result.
-			var bytesNeeded = 5;
-			var queryConfigCall = QueryServiceConfig(service, IntPtr.Zero, 0, ref bytesNeeded);
-			if (queryConfigCall == 0 && bytesNeeded == 0)
+			finally
 			{
-				throw new Win32Exception();
+				if (service != IntPtr.Zero)
+				{
+					CloseServiceHandle(service);
+				}
+
+				CloseServiceHandle(scManager);
 			}
-
-			var memory = Marshal.AllocCoTaskMem(bytesNeeded);
-			queryConfigCall = QueryServiceConfig(service, memory, bytesNeeded, ref bytesNeeded);
-			if (queryConfigCall == 0)
-			{
-				throw new Win32Exception();
-			}
-
-			// The string pointers point inside the same buffer, so they are copied to managed
-			// strings before the memory is freed.
-			var configStruct = (QueryServiceConfigStruct)(Marshal.PtrToStructure(memory, typeof(QueryServiceConfigStruct)));
-			var info = new ServiceInfo
-			{
-				binaryPathName = Marshal.PtrToStringAuto(configStruct.binaryPathName),
-				dependencies = Marshal.PtrToStringAuto(configStruct.dependencies),
-				displayName = Marshal.PtrToStringAuto(configStruct.displayName),
-				loadOrderGroup = Marshal.PtrToStringAuto(configStruct.loadOrderGroup),
-				startName = Marshal.PtrToStringAuto(configStruct.startName),
-				errorControl = configStruct.errorControl,
-				serviceType = configStruct.serviceType,
-				startType = (StartupType)configStruct.startType,
-				tagID = configStruct.tagID
-			};
-
-			Marshal.FreeCoTaskMem(memory);
-			return info;
 		}
 	}
 }
