@@ -36,7 +36,7 @@ namespace Garvanex.Wizards.ActivationWizard
 
             LookupHelpers.UpdateRowCount((RepositoryItemLookUpEdit)this._fieldOfApplication.Properties, 10);
 
-            new LookupHelpers.RepositoryItemLookUpEditManager((RepositoryItemLookUpEdit)this._fieldOfApplication.Properties);
+            new LookupHelpers.RepositoryItemLookUpEditManager((RepositoryItemLookUpEdit)this._country.Properties);
 
             ((RepositoryItemLookUpEdit)this._country.Properties).DataSource = new BindingList<LookupEntry<int>>(Countries.GetCountries().Where(x => x.Id != 1).Select(x => new LookupEntry<int>(x.Id, x.Name)).ToList()); 
 
