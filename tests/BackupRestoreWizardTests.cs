@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Garvanex.Wizards.Tests
 {
-    /// <summary>The backup and restore wizard (J8, J9).</summary>
+    /// <summary>The backup and restore wizard.</summary>
     public class BackupRestoreWizardTests
     {
         private static object Page(BackupRestoreViewModel viewModel)

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Garvanex.Wizards.Tests
 {
-    /// <summary>The command-line jobs, each run as the built program (J2, J3, J10–J13).</summary>
+    /// <summary>The command-line jobs, each run as the built program.</summary>
     public class CommandLineTests
     {
         private static string[] ServerKeys(string databaseXml)

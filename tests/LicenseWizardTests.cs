@@ -35,7 +35,7 @@ namespace Garvanex.Wizards.Tests
         }
     }
 
-    /// <summary>The licence activation wizard (J4–J7).</summary>
+    /// <summary>The licence activation wizard.</summary>
     public class LicenseWizardTests : IClassFixture<ActivationServer>
     {
         private static LicenseActivationWizardViewModel Start(ActivationType activationType, out System.Windows.Forms.Form dialog)

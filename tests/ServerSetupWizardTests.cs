@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Garvanex.Wizards.Tests
 {
-    /// <summary>The server setup wizard (J1).</summary>
+    /// <summary>The server setup wizard.</summary>
     public class ServerSetupWizardTests
     {
         [Fact]
