@@ -1,5 +1,6 @@
 // Stand-in for the maker's view-model library: the checks the validation rules use.
 using System;
+using System.Net;
 using System.Text.RegularExpressions;
 
 namespace Garvanex.Infrastructure.Validation
@@ -22,7 +23,7 @@ namespace Garvanex.Infrastructure.Validation
         /// <summary>A TCP port number: 0 to 65535.</summary>
         public static bool IsValidPort(this int port)
         {
-            return port >= 0 && port <= 65535;
+            return port >= IPEndPoint.MinPort && port <= IPEndPoint.MaxPort;
         }
 
         /// <summary>A DNS name or an IPv4/IPv6 address.</summary>
