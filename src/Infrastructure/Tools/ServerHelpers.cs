@@ -65,7 +65,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 			{
 				// The stop call alone is not taken as proof: a server process still found
 				// afterwards raises GarvanexException.
-				manager.StopServices2(120000, 60000);
+				manager.StopServicesAndWait(120000, 60000);
 			}
 			// A failed process lookup also yields 0 and so counts as stopped.
 			if (GetServerProcessId() != 0)
@@ -95,10 +95,10 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 					}
 				}
 
-				Trace.Write($"Call StartServices2");
+				Trace.Write($"Call StartServicesAndWait");
 				using (var manager = GetServiceManager())
 				{
-					manager.StartServices2(60000);
+					manager.StartServicesAndWait(60000);
 				}
 			}
 			catch (Exception ex)

@@ -43,7 +43,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		{
 			using (var manager = ServerHelpers.GetServiceManager())
 			{
-				manager.StartServices2(60000);
+				manager.StartServicesAndWait(60000);
 				return manager.GetInstalledServices().All(x => x.Status == ServiceControllerStatus.Running);
 			}
 		}
@@ -183,7 +183,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 					timer.Start();
 					// No time limit and no automatic force here. Forcing comes only from
 					// _forceStop, which is set by the 30 s timer or the user.
-					var result = manager.StopServices2(0, 0);
+					var result = manager.StopServicesAndWait(0, 0);
 					if (!result)
 					{
 						throw new GarvanexException(Resources.ServerManager_Unable_to_stop_services);
@@ -217,7 +217,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 					manager.Updated += manager_Updated;
 
 					timer.Start();
-					var result = manager.StopServices2(0, 0);
+					var result = manager.StopServicesAndWait(0, 0);
 					if (!result)
 					{
 						throw new GarvanexException(Resources.ServerManager_Unable_to_stop_services);
@@ -250,7 +250,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 
 			using (var manager = ServerHelpers.GetServiceManager())
 			{
-				manager.StartServices2(60000);
+				manager.StartServicesAndWait(60000);
 			}
 		}
 

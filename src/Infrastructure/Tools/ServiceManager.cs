@@ -105,8 +105,8 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		private readonly IList<ServiceController> _services = new List<ServiceController>();
 		/// <summary>
 		/// WaitForStatus gives up after this one second and throws, and the methods below catch
-		/// that. Longer waits are left to the 250 ms polling loops in StopServices2 and
-		/// StartServices2.
+		/// that. Longer waits are left to the 250 ms polling loops in StopServicesAndWait and
+		/// StartServicesAndWait.
 		/// </summary>
 		private readonly TimeSpan _timeOut = new TimeSpan(0, 0, 1);
 
@@ -371,7 +371,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		/// handler sets Cancel. Handlers may also set Force; if they do, KillServices runs again on
 		/// every poll until the services stop.
 		/// </summary>
-		public bool StopServices2(int timeout = 0, int forceTimeOut = 0)
+		public bool StopServicesAndWait(int timeout = 0, int forceTimeOut = 0)
 		{
 			var watch = Stopwatch.StartNew();
 			StopServices();
@@ -409,7 +409,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		/// timeout is in milliseconds, and 0 means wait until all services run or a handler
 		/// cancels. Cancel is checked only after the sleep and refresh.
 		/// </summary>
-		public bool StartServices2(int timeout = 0)
+		public bool StartServicesAndWait(int timeout = 0)
 		{
 			var watch = Stopwatch.StartNew();
 			StartServices();

@@ -29,7 +29,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		{
 			using (var manager = new ServiceManager(names))
 			{
-				manager.StopServices2();
+				manager.StopServicesAndWait();
 			}
 		}
 
