@@ -113,9 +113,9 @@ namespace Garvanex.Wizards.BackupRestore
             {
                 EnterDelegate = _ =>
                 {
-                    RestoreViewModel.Load1(false);
+                    RestoreViewModel.LoadRestorePoints(false);
                 },
-                CanExecuteNextStepDelegate = () => RestoreViewModel.CanRestore1(),
+                CanExecuteNextStepDelegate = () => RestoreViewModel.HasApplicableRestorePoint(),
                 CanExecutePreviousStepDelegate = () => true,
                 CanExecuteCancelDelegate = () => true,
                 IsIndexed = true,
@@ -125,9 +125,9 @@ namespace Garvanex.Wizards.BackupRestore
             {
                 EnterDelegate = _ =>
                 {
-                    RestoreViewModel.Load2();
+                    RestoreViewModel.LoadRestoreOptions();
                 },
-                CanExecuteNextStepDelegate = () => RestoreViewModel.CanRestore2(),
+                CanExecuteNextStepDelegate = () => RestoreViewModel.CanRestore(),
                 CanExecutePreviousStepDelegate = () => true,
                 CanExecuteCancelDelegate = () => true,
                 IsIndexed = true,

@@ -332,18 +332,18 @@ namespace Garvanex.Wizards.BackupRestore
             _tokenSource?.Cancel(throwOnFirstException: true);
         }
 
-        public bool CanRestore1()
+        public bool HasApplicableRestorePoint()
         {
             return RestorePoint?.IsApplicable == true;
         }
 
-        public bool CanRestore2()
+        public bool CanRestore()
         {
             // A restore needs an applicable point and at least one ticked group other than Cloud.
             return RestorePoint?.IsApplicable == true && (IncludeConfiguration || IncludeAudit || IncludeEvents || IncludeVca || IncludeTags);
         }
 
-        public void Load1(bool force)
+        public void LoadRestorePoints(bool force)
         {
             // Only the first call reads the folder, unless force asks for a re-read.
             if (_isLoaded && !force)
@@ -358,7 +358,7 @@ namespace Garvanex.Wizards.BackupRestore
             UpdateState();
         }
 
-        public void Load2()
+        public void LoadRestoreOptions()
         {
             // Configuration is taken whenever the point has it and cannot be unticked. Each other
             // group can be toggled only if the point contains it.
@@ -580,7 +580,7 @@ namespace Garvanex.Wizards.BackupRestore
             }
 
             // Built from the ticked groups when the restore runs. Cloud is included here even
-            // though CanRestore2 does not count it.
+            // though CanRestore does not count it.
             var fileGroup = (BackupFileGroup)((IncludeConfiguration ? BackupFileGroup.Configuration : 0) |
                                               (IncludeEvents ? BackupFileGroup.Events : 0) |
                                               (IncludeAudit ? BackupFileGroup.Audit : 0) |
