@@ -77,7 +77,7 @@ namespace Garvanex.Wizards.ActivationWizard
 		private void InitializeComponent()
 		{
 			this._container = new System.ComponentModel.Container();
-			var viewModelLocalizationResources = new System.ComponentModel.ComponentResourceManager(typeof(UpgradeOnlineView));
+			var resources = new System.ComponentModel.ComponentResourceManager(typeof(UpgradeOnlineView));
 			this._footer = new GarvanexViewFooterControl();
 			this._bottomTableLayout = new GarvanexTableLayoutPanel();
 			this.RightCommandPanel = new GarvanexFlowLayoutPanel();
@@ -100,33 +100,33 @@ namespace Garvanex.Wizards.ActivationWizard
 			// 
 			// _footer
 			// 
-			viewModelLocalizationResources.ApplyResources(this._footer, "_footer");
+			resources.ApplyResources(this._footer, "_footer");
 			this._footer.Name = "_footer";
 			// 
 			// _footer.Panel
 			// 
-			viewModelLocalizationResources.ApplyResources(this._footer.Panel, "_footer.Panel");
+			resources.ApplyResources(this._footer.Panel, "_footer.Panel");
 			this._footer.Panel.BackColor = System.Drawing.Color.WhiteSmoke;
 			this._footer.Panel.Controls.Add(this._bottomTableLayout);
 			this._footer.Panel.Name = "Panel";
 			// 
 			// _bottomTableLayout
 			// 
-			viewModelLocalizationResources.ApplyResources(this._bottomTableLayout, "_bottomTableLayout");
+			resources.ApplyResources(this._bottomTableLayout, "_bottomTableLayout");
 			this._bottomTableLayout.BackColor = System.Drawing.Color.Transparent;
 			this._bottomTableLayout.Controls.Add(this.RightCommandPanel, 1, 0);
 			this._bottomTableLayout.Name = "_bottomTableLayout";
 			// 
 			// RightCommandPanel
 			// 
-			viewModelLocalizationResources.ApplyResources(this.RightCommandPanel, "RightCommandPanel");
+			resources.ApplyResources(this.RightCommandPanel, "RightCommandPanel");
 			this.RightCommandPanel.Controls.Add(this._cancel);
 			this.RightCommandPanel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.FooterPanel;
 			this.RightCommandPanel.Name = "RightCommandPanel";
 			// 
 			// _cancel
 			// 
-			viewModelLocalizationResources.ApplyResources(this._cancel, "_cancel");
+			resources.ApplyResources(this._cancel, "_cancel");
 			this._cancel.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.CancelButton;
 			this._cancel.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.None;
 			this._cancel.Name = "_cancel";
@@ -134,9 +134,9 @@ namespace Garvanex.Wizards.ActivationWizard
 			// 
 			// _panel
 			// 
-			viewModelLocalizationResources.ApplyResources(this._panel, "_panel");
+			resources.ApplyResources(this._panel, "_panel");
 			this._panel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-			this._panel.ContentImage = ((System.Drawing.Image) (viewModelLocalizationResources.GetObject("_panel.ContentImage")));
+			this._panel.ContentImage = ((System.Drawing.Image) (resources.GetObject("_panel.ContentImage")));
 			this._panel.ContentImageAlignment = System.Drawing.ContentAlignment.TopLeft;
 			this._panel.ContentImageOffset = new System.Drawing.Point(20, 20);
 			this._panel.Controls.Add(this._table);
@@ -144,7 +144,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			// 
 			// _table
 			// 
-			viewModelLocalizationResources.ApplyResources(this._table, "_table");
+			resources.ApplyResources(this._table, "_table");
 			this._table.BackColor = System.Drawing.Color.Transparent;
 			this._table.Controls.Add(this.garvanexLabel1, 1, 3);
 			this._table.Controls.Add(this._caption, 1, 1);
@@ -155,7 +155,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			// garvanexLabel1
 			// 
 			this.garvanexLabel1.AllowHtmlString = true;
-			viewModelLocalizationResources.ApplyResources(this.garvanexLabel1, "garvanexLabel1");
+			resources.ApplyResources(this.garvanexLabel1, "garvanexLabel1");
 			this._table.SetColumnSpan(this.garvanexLabel1, 2);
 			this.garvanexLabel1.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.InformationLabel;
 			this.garvanexLabel1.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DefaultLabel;
@@ -167,12 +167,12 @@ namespace Garvanex.Wizards.ActivationWizard
 			this._table.SetColumnSpan(this._caption, 2);
 			this._caption.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.HeaderLabel;
 			this._caption.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.FontBoldLabel;
-			viewModelLocalizationResources.ApplyResources(this._caption, "_caption");
+			resources.ApplyResources(this._caption, "_caption");
 			this._caption.Name = "_caption";
 			// 
 			// _upgrade
 			// 
-			viewModelLocalizationResources.ApplyResources(this._upgrade, "_upgrade");
+			resources.ApplyResources(this._upgrade, "_upgrade");
 			this._table.SetColumnSpan(this._upgrade, 2);
 			this._upgrade.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.AcceptButton;
 			this._upgrade.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.None;
@@ -181,7 +181,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			// garvanexLabel4
 			// 
 			this.garvanexLabel4.AllowHtmlString = true;
-			viewModelLocalizationResources.ApplyResources(this.garvanexLabel4, "garvanexLabel4");
+			resources.ApplyResources(this.garvanexLabel4, "garvanexLabel4");
 			this._table.SetColumnSpan(this.garvanexLabel4, 2);
 			this.garvanexLabel4.GarvanexControlProperties.ControlStyle = Garvanex.Controls.Helpers.ControlStyleKind.InformationLabel;
 			this.garvanexLabel4.GarvanexControlProperties.UiStyleConrtollerStyle = Garvanex.Controls.Helpers.StyleControllers.Style.DefaultLabel;
@@ -191,11 +191,11 @@ namespace Garvanex.Wizards.ActivationWizard
 			// 
 			// _header
 			// 
-			viewModelLocalizationResources.ApplyResources(this._header, "_header");
+			resources.ApplyResources(this._header, "_header");
 			// 
 			// _header.Panel
 			// 
-			viewModelLocalizationResources.ApplyResources(this._header.ControlPanel, "_header.Panel");
+			resources.ApplyResources(this._header.ControlPanel, "_header.Panel");
 			this._header.ControlPanel.Name = "Panel";
 			this._header.HeaderMode = Garvanex.Controls.UserControls.GarvanexViewHeaderControl.ViewHeaderControlMode.Information;
 			this._header.IsFormHeader = true;
@@ -204,7 +204,7 @@ namespace Garvanex.Wizards.ActivationWizard
 			// 
 			// UpgradeOnlineView
 			// 
-			viewModelLocalizationResources.ApplyResources(this, "$this");
+			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.Controls.Add(this._panel);
 			this.Controls.Add(this._footer);

@@ -41,11 +41,11 @@ namespace Garvanex.Wizards.BackupRestore
             this._scanFolderPanel.Visible = this._radioEditGroup.Value == RestorePointSelectionKind.Folder;
             this._singleFilePanel.Visible = this._radioEditGroup.Value == RestorePointSelectionKind.File;
 
-            var thenIndex = this._table.GetRow(this._scanFolderPanel);
+            var rowIndex = this._table.GetRow(this._scanFolderPanel);
             this._table.GetRowSpan(this._scanFolderPanel);
             // The folder panel's row takes percentage space while visible so the restore point
             // list can fill the page. Once hidden, AutoSize collapses the row to nothing.
-            this._table.RowStyles[thenIndex].SizeType = this._scanFolderPanel.Visible ? SizeType.Percent : SizeType.AutoSize;
+            this._table.RowStyles[rowIndex].SizeType = this._scanFolderPanel.Visible ? SizeType.Percent : SizeType.AutoSize;
             this._table.ResumeLayout(true);
         }
 

@@ -530,10 +530,10 @@ namespace Garvanex.Wizards.BackupRestore
 
         private BackupResultData RestoreInternal(CancellationToken token)
         {
-            var result = InformationHelper.GetBackupDirectory();
+            var folder = InformationHelper.GetBackupDirectory();
 
             var filename = string.Format(Properties.Resources.Backup_file_name_format, DateTime.Now, "lxb");
-            var path = Path.Combine(result, filename);
+            var path = Path.Combine(folder, filename);
             var description = Properties.Resources.RestoreViewModel_AutomatedBackupDescription;
             BackupResultData backupResult;
             try

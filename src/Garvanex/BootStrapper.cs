@@ -47,8 +47,8 @@ namespace Garvanex
             // afterwards, with keys matched without regard to case. The string expansion then runs
             // over the merged set.
             var table = Helpers.GetTable().ToDictionary(x => UiGlobals.Tag(x.Key), x => x.Value, StringComparer.OrdinalIgnoreCase);
-            var newTable = Oem.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, true).ToDictionary().Where(x => x.Value is string).ToDictionary(x => UiGlobals.Tag(x.Key), x => Oem.ResourceManager.GetString(x.Key), StringComparer.OrdinalIgnoreCase);
-            table.AddFrom(newTable);
+            var oemTable = Oem.ResourceManager.GetResourceSet(CultureInfo.InvariantCulture, true, true).ToDictionary().Where(x => x.Value is string).ToDictionary(x => UiGlobals.Tag(x.Key), x => Oem.ResourceManager.GetString(x.Key), StringComparer.OrdinalIgnoreCase);
+            table.AddFrom(oemTable);
 
             UiGlobals.ExpandStrings(table);
 

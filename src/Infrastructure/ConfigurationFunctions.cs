@@ -41,7 +41,7 @@ namespace Garvanex.Wizards.Infrastructure
 				BackupResultData data = InformationHelper.UnpackBackupFile(path, tempPath, null);
 				// Single throws unless the backup holds exactly one configuration database and
 				// exactly one local config file.
-				BackupFileData configDicDbBackup = data.Files.Single(x => x.Type == (int)BackupFileGroup.ConfigurationDB);
+				BackupFileData configDbBackup = data.Files.Single(x => x.Type == (int)BackupFileGroup.ConfigurationDB);
 				BackupFileData localCfgBackup = data.Files.Single(x => x.Type == (int)BackupFileGroup.ConfigurationLocalFile);
 				LocalServerConfig offlineCfg = InformationHelper.GetServerLocalConfig(localCfgBackup.Path);
 
@@ -60,9 +60,9 @@ namespace Garvanex.Wizards.Infrastructure
 
 				// The database is upgraded in place before servers are read from it and written
 				// back.
-				InformationHelper.UpgradeConfigurationDB(configDicDbBackup.Path);
+				InformationHelper.UpgradeConfigurationDB(configDbBackup.Path);
 
-				List<Server> servers = AdminSession.GetObjectsFromFile(configDicDbBackup.Path, req).GetCsObjects<Server>(CSObjectTypes.Server).ToList();
+				List<Server> servers = AdminSession.GetObjectsFromFile(configDbBackup.Path, req).GetCsObjects<Server>(CSObjectTypes.Server).ToList();
 
 				var updateRequest = new UpdateRequest();
 				Guid id = Guid.NewGuid();
@@ -82,7 +82,7 @@ namespace Garvanex.Wizards.Infrastructure
 					updateRequest.UpdateRequestObjects.Add(new UpdateRequestObject(RequestOperationType.Modify, server));
 				}
 
-				List<UpdateResult> updateResult = AdminSession.UpdateObjectsInFile(configDicDbBackup.Path, new List<UpdateRequest> { updateRequest });
+				List<UpdateResult> updateResult = AdminSession.UpdateObjectsInFile(configDbBackup.Path, new List<UpdateRequest> { updateRequest });
 				// Only the first code that differs from success is reported.
 				int result = updateResult.Select(x => x.ErrorCode).FirstOrDefault(x => x != (int)ErrorCodes.ErrorCodes_Success);
 

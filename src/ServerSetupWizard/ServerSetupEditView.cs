@@ -12,7 +12,7 @@ namespace Garvanex.Wizards.ServerSetupWizard
     {
         private readonly Garvanex.Controls.Helpers.LookupHelpers.RepositoryItemLookUpEditManager _connectionManager;
         private readonly DxPropertyErrorManager _errorManager;
-        private readonly Garvanex.Controls.Helpers.LookupHelpers.RepositoryItemLookUpEditManager _manager;
+        private readonly Garvanex.Controls.Helpers.LookupHelpers.RepositoryItemLookUpEditManager _networkAdapterManager;
 
         public ServerSetupEditView()
         {
@@ -36,7 +36,7 @@ namespace Garvanex.Wizards.ServerSetupWizard
 
             _connection.Properties.FormatForLookupEntry();
 
-            _manager = new Garvanex.Controls.Helpers.LookupHelpers.RepositoryItemLookUpEditManager(_networkAdapter.Properties);
+            _networkAdapterManager = new Garvanex.Controls.Helpers.LookupHelpers.RepositoryItemLookUpEditManager(_networkAdapter.Properties);
             _connectionManager = new Garvanex.Controls.Helpers.LookupHelpers.RepositoryItemLookUpEditManager(_connection.Properties);
 
             // Stays hidden until the IsResettable binding runs UpdateControls.
@@ -79,8 +79,8 @@ namespace Garvanex.Wizards.ServerSetupWizard
             _connection.Properties.UpdateRowCount(10);
             ControlBindings.AddBinding(_connection, x => x.EditValue, ServerSetupWizardViewModel, x => x.ConnectionType);
 
-            _manager.HandleEmpty(null, "Select a network");
-            _manager.BindLookupEditSource(ServerSetupWizardViewModel.Adapters);
+            _networkAdapterManager.HandleEmpty(null, "Select a network");
+            _networkAdapterManager.BindLookupEditSource(ServerSetupWizardViewModel.Adapters);
             ControlBindings.AddBinding(_networkAdapter, x => x.EditValue, ServerSetupWizardViewModel, x => x.Adapter);
 
             // Re-sizes the popup whenever the adapter list changes. This must be detached in
@@ -163,7 +163,7 @@ namespace Garvanex.Wizards.ServerSetupWizard
         /// </summary>
         protected override void UnbindViewModel()
         {
-            _manager.Unsubscribe();
+            _networkAdapterManager.Unsubscribe();
             _connectionManager.Unsubscribe();
             ServerSetupWizardViewModel.Adapters.ListChanged -= Adapters_ListChanged;
             _errorManager.DataSource = null;

@@ -41,9 +41,9 @@ namespace Garvanex.Wizards.ServerSetupWizard
         #region Opened code "Method 'InitializeView'"
         void IInitializeView.InitializeView(Size proposedSize, Size maximumSize)
         {
-            using (var documentViewField = new ServerSetupEditView())
+            using (var measuringView = new ServerSetupEditView())
             {
-                _initialSize = documentViewField.GetPreferredSize(Size.Empty);
+                _initialSize = measuringView.GetPreferredSize(Size.Empty);
             }
 
             Size = _initialSize;

@@ -317,20 +317,20 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		/// <returns>True, если подтверждение получено.</returns>
 		public static bool ConfirmServicesTermination()
 		{
-			List<string> disableServices = new List<string>();
+			List<string> runningServices = new List<string>();
 			using (ServiceManager manager = GetServiceManager())
 			{
 				// Every state other than Stopped, such as StopPending or Paused, counts as running
 				// and is listed.
-				disableServices.AddRange(manager.GetInstalledServices().Where(x => x.Status != ServiceControllerStatus.Stopped).Select(x => x.DisplayName));
+				runningServices.AddRange(manager.GetInstalledServices().Where(x => x.Status != ServiceControllerStatus.Stopped).Select(x => x.DisplayName));
 			}
 			// With nothing running, this returns true without asking.
-			if (disableServices.Any())
+			if (runningServices.Any())
 			{
 				StringBuilder messageBuilder = new StringBuilder();
 				messageBuilder.AppendLine(Properties.Resources.ServerHelpers_CheckServer_ErrorLine);
 				messageBuilder.AppendLine(string.Empty);
-				disableServices.ForEach(x => messageBuilder.AppendLine("• " + x));
+				runningServices.ForEach(x => messageBuilder.AppendLine("• " + x));
 				// Any answer other than Yes is a refusal.
 				if ((DialogResult)DialogUtils.ShowConfirmation(Properties.Resources.ServerHelpers_CheckServer_Question, messageBuilder.ToString(), Properties.Resources.ServerHelpers_CheckServer_Caption, MessageBoxIcon.Question) != DialogResult.Yes)
 				{

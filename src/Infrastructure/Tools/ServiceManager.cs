@@ -346,8 +346,8 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 		{
 			try
 			{
-				using (var cimOject = new System.Management.ManagementObject("Win32_service.Name='" + serviceName + "'"))
-					return (int)(uint)cimOject.GetPropertyValue("ProcessId");
+				using (var serviceObject = new System.Management.ManagementObject("Win32_service.Name='" + serviceName + "'"))
+					return (int)(uint)serviceObject.GetPropertyValue("ProcessId");
 			}
 			catch (Exception)
 			{
