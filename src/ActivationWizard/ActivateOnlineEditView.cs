@@ -72,7 +72,7 @@ namespace Garvanex.Wizards.ActivationWizard
                     x => x.Text, 
                     LicenseActivationWizardViewModel, 
                     x => x.Step, 
-                    stepNumber => ActivationWizardStepViewHelper.GetStepCaption((int)stepNumber, GetStepName()));
+                    stepNumber => ActivationWizardStepViewHelper.GetStepCaption(stepNumber, GetStepName()));
             
             // Two-way binding; the field upper-cases input, so the model receives the key in
             // capitals.

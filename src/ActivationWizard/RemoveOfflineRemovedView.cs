@@ -20,7 +20,7 @@ namespace Garvanex.Wizards.ActivationWizard
         {
             // Header text is rebuilt from the current step number and this view's step name each
             // time Step changes.
-            ControlBindings.AddOneWayBinding(_header, control => control.Text, LicenseActivationWizardViewModel, x => x.Step, stepNumber => ActivationWizardStepViewHelper.GetStepCaption((int)stepNumber, GetStepName()));
+            ControlBindings.AddOneWayBinding(_header, control => control.Text, LicenseActivationWizardViewModel, x => x.Step, stepNumber => ActivationWizardStepViewHelper.GetStepCaption(stepNumber, GetStepName()));
             ControlBindings.AddCommandBinding(_exit, LicenseActivationWizardViewModel.ExitCommand, BindingOptions.OneWay);
             // Restart runs CancelCommand, and no separate restart command is bound.
             ControlBindings.AddCommandBinding(_restart, LicenseActivationWizardViewModel.CancelCommand, BindingOptions.OneWay);

@@ -20,7 +20,7 @@ namespace Garvanex.Wizards.ActivationWizard
         {
             // Header text is rebuilt from the current step number and this step's name each time
             // Step changes.
-            ControlBindings.AddOneWayBinding(_header, control => control.Text, LicenseActivationWizardViewModel, x => x.Step, stepNumber => ActivationWizardStepViewHelper.GetStepCaption((int)stepNumber, GetStepName()));
+            ControlBindings.AddOneWayBinding(_header, control => control.Text, LicenseActivationWizardViewModel, x => x.Step, stepNumber => ActivationWizardStepViewHelper.GetStepCaption(stepNumber, GetStepName()));
             // Cancel is the only command this step binds.
             ControlBindings.AddCommandBinding(_cancel, LicenseActivationWizardViewModel.CancelCommand, BindingOptions.OneWay);
         }

@@ -19,7 +19,7 @@ namespace Garvanex.Wizards.ActivationWizard
         protected override void BindViewModel()
         {
             // Header text follows Step, combining the current step number with this step's name.
-            ControlBindings.AddOneWayBinding(_header, control => control.Text, LicenseActivationWizardViewModel, x => x.Step, stepNumber => ActivationWizardStepViewHelper.GetStepCaption((int)stepNumber, GetStepName()));
+            ControlBindings.AddOneWayBinding(_header, control => control.Text, LicenseActivationWizardViewModel, x => x.Step, stepNumber => ActivationWizardStepViewHelper.GetStepCaption(stepNumber, GetStepName()));
             // Removal starts through ActivateCommand, and this step binds no separate remove
             // command.
             ControlBindings.AddCommandBinding(_remove, LicenseActivationWizardViewModel.ActivateCommand, BindingOptions.OneWay);

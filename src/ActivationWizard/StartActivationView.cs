@@ -24,7 +24,7 @@ namespace Garvanex.Wizards.ActivationWizard
         protected override void BindViewModel()
         {
             var vm = LicenseActivationWizardViewModel;
-            ControlBindings.AddOneWayBinding(_header, x => x.Text, vm, x => x.Step, stepNumber => ActivationWizardStepViewHelper.GetStepCaption((int) stepNumber, GetStepName()));
+            ControlBindings.AddOneWayBinding(_header, x => x.Text, vm, x => x.Step, stepNumber => ActivationWizardStepViewHelper.GetStepCaption(stepNumber, GetStepName()));
             ControlBindings.AddCommandBinding(_ok, vm.NextCommand, BindingOptions.DoNotUseErrorProvider);
             ControlBindings.AddCommandBinding(_exit, vm.ExitCommand, BindingOptions.DoNotUseErrorProvider);
             // The group's Value is bound to vm.ActivationType.

@@ -322,7 +322,7 @@ namespace Garvanex.Wizards.BackupRestore
         {
             // The groups are captured on the UI thread before the task starts. Filename and
             // Description are read later on the worker thread.
-            var fileGroups = (BackupFileGroup)((IncludeConfiguration ? BackupFileGroup.Configuration : 0) | (IncludeEvents ? BackupFileGroup.Events : 0) | (IncludeAudit ? BackupFileGroup.Audit : 0) | (IncludeVca ? BackupFileGroup.Vca : 0) | (IncludeTags ? BackupFileGroup.Tags : 0) | (IncludeCloud ? BackupFileGroup.Cloud : 0));
+            var fileGroups = (IncludeConfiguration ? BackupFileGroup.Configuration : 0) | (IncludeEvents ? BackupFileGroup.Events : 0) | (IncludeAudit ? BackupFileGroup.Audit : 0) | (IncludeVca ? BackupFileGroup.Vca : 0) | (IncludeTags ? BackupFileGroup.Tags : 0) | (IncludeCloud ? BackupFileGroup.Cloud : 0);
             _tokenSource = new CancellationTokenSource();
             var token = _tokenSource.Token;
 
@@ -422,7 +422,7 @@ namespace Garvanex.Wizards.BackupRestore
 
                     // This specific error code goes back a step like a cancel, instead of into the
                     // failure flow.
-                    if (task.Result.Error == -2147467260)
+                    if (task.Result.Error == (int)ErrorCodes.ErrorCodes_Aborted)
                     {
                         _parent.ExecutePreviousCommand();
 

@@ -500,7 +500,7 @@ namespace Garvanex.Wizards.BackupRestore
 
                     // This specific error code returns to the previous step like a cancel, instead
                     // of restarting into the failure flow.
-                    if (task.Result.Error == -2147467260)
+                    if (task.Result.Error == (int)ErrorCodes.ErrorCodes_Aborted)
                     {
                         _parent.ExecutePreviousCommand();
 
@@ -581,12 +581,12 @@ namespace Garvanex.Wizards.BackupRestore
 
             // Built from the ticked groups when the restore runs. Cloud is included here even
             // though CanRestore does not count it.
-            var fileGroup = (BackupFileGroup)((IncludeConfiguration ? BackupFileGroup.Configuration : 0) |
-                                              (IncludeEvents ? BackupFileGroup.Events : 0) |
-                                              (IncludeAudit ? BackupFileGroup.Audit : 0) |
-                                              (IncludeVca ? BackupFileGroup.Vca : 0) |
-                                              (IncludeTags ? BackupFileGroup.Tags : 0) |
-                                              (IncludeCloud ? BackupFileGroup.Cloud : 0));
+            var fileGroup = (IncludeConfiguration ? BackupFileGroup.Configuration : 0) |
+                            (IncludeEvents ? BackupFileGroup.Events : 0) |
+                            (IncludeAudit ? BackupFileGroup.Audit : 0) |
+                            (IncludeVca ? BackupFileGroup.Vca : 0) |
+                            (IncludeTags ? BackupFileGroup.Tags : 0) |
+                            (IncludeCloud ? BackupFileGroup.Cloud : 0);
             var restoreResult = InformationHelper.RestoreConfigurationEx(RestorePoint.Path, fileGroup, _resetRecordingServers, this);
             // Services are restarted only after a successful restore. After a failure they stay
             // stopped.

@@ -15,7 +15,6 @@ using Garvanex.Infrastructure.CommandLine;
 using Garvanex.Infrastructure.Exceptions;
 using Garvanex.Infrastructure.Localization;
 using Garvanex.Infrastructure.Tools;
-using Garvanex.Infrastructure.Tools.Formatters;
 using Garvanex.Infrastructure.Utililities;
 using Garvanex.Wizards.ActivationWizard;
 using Garvanex.Wizards.BackupRestore;
@@ -54,7 +53,7 @@ namespace Garvanex
 
             UiGlobals.Strings = table;
             UiGlobals.DefaultDialogIcon = global::Garvanex.Wizards.Properties.Resources.wizards_256x256;
-            UiGlobals.FormaterCollection = (IFormatterCollection)new Wizards.Infrastructure.Formatters();
+            UiGlobals.FormaterCollection = new Wizards.Infrastructure.Formatters();
             Trace.Write("Application has configured ui");
         }
 

@@ -264,7 +264,7 @@ namespace Garvanex.Wizards.Infrastructure.Tools
 			catch (CSException ex)
 			{
 				// Only this error code means "not installed"; any other CSException propagates.
-				if (ex.ErrorCode == unchecked((int)0x80070002))
+				if (ex.ErrorCode == (int)ErrorCodes.ErrorCodes_FileNotFound)
 				{
 					return false;
 				}
